@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class UIButtonForCloseInfo : UIButton
+{
+	public override void OnPress(bool press, Vector2 startPos)
+	{
+		base.OnPress(press, startPos);
+		
+		if(press)
+		{
+			Tutorial.Instance.CloseChangeInfo();
+			
+			if(Tutorial.Instance.isPlay)
+			{
+				AudioManager.Instance.PlaySFX(AudioManager.SFXType.ButtonClick);
+				CharacterManager.Instance.Resume ();
+				CharacterManager.Instance.Dig();
+			}
+		}
+	}
+}

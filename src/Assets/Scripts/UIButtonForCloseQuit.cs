@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class UIButtonForCloseQuit : UIButton
+{
+	public override void OnPress(bool press, Vector2 startPos)
+	{
+		base.OnPress(press, startPos);
+		
+		if(press)
+		{
+			transform.localScale = new Vector3(0.9f,0.9f,0.9f);
+			IngameUIManager.Instance.CloseQuit();
+		}
+		else
+		{
+			transform.localScale = Vector3.one;
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class UIButtonForStageMenu : UIButton
+{
+	public override void OnPress(bool press, Vector2 startPos)
+	{
+		base.OnPress(press, startPos);
+		if (press)
+		{
+			if ((!Tutorial.Instance.isPlay || !Tutorial.Instance.isButtonLock) && GameManager.Instance.currentPlayType == GameManager.PlayType.Home)
+			{
+				AudioManager.Instance.PlaySFX(AudioManager.SFXType.ButtonClick, true);
+				base.transform.localScale = new Vector3(0.9f, 0.9f, 1f);
+				IngameUIManager.Instance.OpenStage();
+				IngameUIManager.Instance.isStageMenu = true;
+			}
+		}
+		else
+		{
+			base.transform.localScale = Vector3.one;
+		}
+	}
+}
