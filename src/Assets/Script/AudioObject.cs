@@ -66,7 +66,7 @@ public class AudioObject : MonoBehaviour
 		return this;
 	}
 	
-	public AudioObject Set(AudioClip clip, bool loop, float volume, float pitch, bool OnAwake)
+	public AudioObject Set(AudioClip clip, bool loop, float volume, float pitch, bool OnAwake = false)
 	{
 		this.source.clip = clip;
 		this.source.loop = loop;

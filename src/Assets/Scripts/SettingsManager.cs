@@ -41,7 +41,7 @@ public class SettingsManager : MonoBehaviour
                     PlayerPrefs.SetInt("Language", (int)I18NLanguage.Japanese);
                     break;
                 case SystemLanguage.Chinese:
-                    PlayerPrefs.SetInt("Language", (int)I18NLanguage.Chinese);
+                    PlayerPrefs.SetInt("Language", (int)I18NLanguage.China);
                     break;
                 default:
                     PlayerPrefs.SetInt("Language", (int)I18NLanguage.English);

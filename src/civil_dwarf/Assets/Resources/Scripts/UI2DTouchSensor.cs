@@ -162,23 +162,27 @@ public class UI2DTouchSensor : MonoBehaviour
 								{
                                     uiButton.OnPress(false, Vector2.zero);
                                     uiButton.touchId = -1;
+                                    uiButton.OnClick();
 								}
 								else if (t.link != null)
 								{
                                     t.link.OnPress(false, Vector2.zero);
                                     t.link.touchId = -1;
+                                    t.link.OnClick();
 								}
 							}
 							else if (t.link != null)
 							{
                                 t.link.OnPress(false, Vector2.zero);
                                 t.link.touchId = -1;
+                                t.link.OnClick();
 							}
 						} else {
                             if (t.link != null)
 							{
                                 t.link.OnPress(false, Vector2.zero);
                                 t.link.touchId = -1;
+                                t.link.OnClick();
 							}
 						}
 					} else {
@@ -186,6 +190,7 @@ public class UI2DTouchSensor : MonoBehaviour
 						{
                             t.link.OnPress(false, Vector2.zero);
                             t.link.touchId = -1;
+                            t.link.OnClick();
 						}
 					}
 				}

@@ -1,0 +1,265 @@
+// The scene's UI pages and their buttons, named as the fields that reach them (or as the button's class),
+// and the scene values that the code needs (GAPS §5).
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+public static partial class GameScene
+{
+	static GameObject Page(string name, Transform parent, bool active = true)
+	{
+		GameObject go = Named(Visual(name, parent, name.ToLower().Contains("text")));
+		go.SetActive(active);
+		return go;
+	}
+
+	static T Button<T>(string name, Transform parent, bool active = true) where T : UIButton
+	{
+		GameObject go = Named(Visual(name, parent, false));
+		Touchable(go, 0.5f);
+		T button = go.AddComponent<T>();
+		go.SetActive(active);
+		return button;
+	}
+
+	// a plain UIButton that sends its receiver a message when clicked
+	static void Sender(string name, Transform parent, GameObject receiver, string method)
+	{
+		UIButton button = Button<UIButton>(name, parent);
+		button.eventReceiver = receiver;
+		button.eventMethodName = method;
+	}
+
+	static void Pages(Transform ui, List<Component> roots)
+	{
+		GameObject manager = Named(Visual("IngameUIManager", ui, false));
+		Transform home = Page("Home", ui).transform;
+
+		// main screen: random background and the start button
+		Transform main = Page("mainScreenUI", ui).transform;
+		Named(main.gameObject);
+		MainScreenBg bg = Visual("MainScreenBg", main, false).AddComponent<MainScreenBg>();
+		Visual("Sky", bg.transform, false);
+		Visual("Environments", bg.transform, false);
+		roots.Add(bg);
+		UIButtonForGameStart start = Button<UIButtonForGameStart>("StartButton", main, false);
+		start.mainScreen = main;
+		roots.Add(start);
+		UISplash splash = Visual("Splash", ui, false).AddComponent<UISplash>();
+		splash.audioSource = splash.gameObject.AddComponent<AudioSource>();
+		splash.spriteRenderer = splash.GetComponent<SpriteRenderer>();
+		roots.Add(splash);
+
+		// home screen buttons
+		roots.Add(Button<UIButtonForStartDig>("digSign", home));
+		GameObject fever = Page("UIFever", home, false);
+		roots.Add(Button<UIButtonForFeverMode>("feverButton", fever.transform));
+		Page("genieHand", fever.transform, false);
+		m_named["parentObject"] = fever;
+		roots.Add(Button<UIButtonForUpgrade>("UpgradeButton", home));
+		roots.Add(Button<UIButtonForQuickUpgrade>("quickButton", home));
+		roots.Add(Button<UIButtonForBuildHouse>("BuildHouse", home));
+		roots.Add(Button<UIButtonForStageMenu>("stageButton", home));
+		roots.Add(Button<UIButtonForSettings>("settingsButton", home));
+		roots.Add(Button<UIButtonForOpenShop>("shopButton", home));
+		roots.Add(Button<UIButtonForAchievement>("achievementButton", home));
+		roots.Add(Button<UIButtonForPause>("pauseButton", home, false));
+		roots.Add(Button<BonusCoinStore>("bonusCoinUI", home));
+		roots.Add(Button<UIButtonForStageReset>("StageReset", home));
+		for (int i = 0; i < 3; i++)
+		{
+			UIButtonForItemInfo item = Button<UIButtonForItemInfo>("Items" + i, home, false);
+			item.itemId = i;
+			roots.Add(item);
+		}
+		m_named["itemHelmet"] = m_named["Items0"];
+		m_named["itemGenie"] = m_named["Items1"];
+		m_named["itemBoots"] = m_named["Items2"];
+
+		// tutorial pages: each info page carries its close button
+		roots.Add(Button<UIButtonForOKButton>("okButton", home, false));
+		roots.Add(Button<UIButtonForOKButton>("staminaOKButton", home, false));
+		roots.Add(Button<UIButtonForOKButton>("quickOKButton", home, false));
+		roots.Add(Button<UIButtonForOKButton>("itemOKButton", home, false));
+		roots.Add(Button<UIButtonForCloseInfo>("CloseChangeInfo", Page("changeInfo", home).transform));
+		roots.Add(Button<UIButtonForCloseHurdleInfo>("CloseHurdleInfo", Page("hurdleInfo", home).transform));
+		UIButtonForCloseUpgradeInfo closeUpgradeInfo = Button<UIButtonForCloseUpgradeInfo>("CloseUpgradeInfo", Page("upgradeInfo", home).transform);
+		closeUpgradeInfo.upgradeInfo = m_named["upgradeInfo"].transform;
+		roots.Add(closeUpgradeInfo);
+		roots.Add(Button<UIButtonForCloseHouseInfo>("CloseHouseInfo", Page("houseInfo", home).transform));
+		roots.Add(Button<UIButtonForCloseBonusInfo>("CloseBonusInfo", Page("bonusInfo", home).transform));
+		roots.Add(Button<UIButtonCloseRewardInfoButton>("CloseRewardInfo", Page("rewardInfo", home).transform));
+		foreach (string hidden in new[] { "feverText", "feverExpText", "staminaText", "quickText", "itemText", "goodLuckText",
+			"letsDigText", "coinPointer", "feverPointer", "hurdlePointer", "upgradePointer", "buildPointer", "digPointer",
+			"upgradeClosePointer", "bonusPointer", "tutorialHelmet", "character", "tutorialMask", "welcomeText", "mask" })
+			Page(hidden, home, false);
+
+		// pages opened from home
+		Transform tip = Page("tipInfo", ui).transform;
+		roots.Add(Button<UIButtonCloseTipButton>("CloseTip", tip));
+		Transform quit = Page("quitPopup", ui).transform;
+		roots.Add(Button<UIButtonForQuit>("Quit", quit));
+		roots.Add(Button<UIButtonForCloseQuit>("CloseQuit", quit));
+		Transform settings = Page("settings", ui).transform;
+		roots.Add(Button<UIButtonForCloseSettings>("CloseSettings", settings));
+		roots.Add(Button<UIButtonForSound>("Sound", settings));
+		roots.Add(Button<UIButtonForMusic>("Music", settings));
+		roots.Add(Button<UIButtonForCredit>("Credit", settings));
+		Sender("Language", settings, manager, "OpenLanguageSetter");
+		roots.Add(Button<UIButtonForCloseCredit>("CloseCredit", Page("creditObject", ui).transform));
+		Transform language = Page("languageSetter", ui).transform;
+		for (int i = 0; i < 4; i++)
+		{
+			UIButtonForLanageChange change = Button<UIButtonForLanageChange>("Language" + i, language);
+			change.id = i;
+			roots.Add(change);
+		}
+		foreach (string shopName in new[] { "shopSupportOn", "shopSupportOff" })
+		{
+			Transform shop = Page(shopName, ui).transform;
+			string suffix = shopName == "shopSupportOn" ? "" : "Off";
+			roots.Add(Button<UIButtonForCloseShop>("CloseShop" + suffix, shop));
+			for (int i = 0; i < 5; i++)
+			{
+				UIButtonForPurchase purchase = Button<UIButtonForPurchase>("Purchase" + i + suffix, shop);
+				purchase.Index = i;
+				roots.Add(purchase);
+			}
+			roots.Add(Button<UIButtonForBuyGold>("BuyGold" + suffix, shop));
+			roots.Add(Button<UIButtonForFreeCoins>("FreeCoins" + suffix, shop));
+			roots.Add(Button<UIBUttonForOpenPromotion>("OpenPromotion" + suffix, shop));
+			Sender("PurchaseWindow" + suffix, shop, manager, "OpenPurchaseWindow");
+		}
+		roots.Add(Button<UIButtonForDoubleCoin>("DoubleCoin", m_named["shopSupportOn"].transform));
+		roots.Add(Button<UIButtonForRestoreButton>("restoreButton", m_named["shopSupportOn"].transform));
+		roots.Add(Button<UIButtonForClosePurchase>("ClosePurchase", Page("purchaseWindow", ui).transform));
+		Transform promotion = Page("promotionPage", ui).transform;
+		for (int i = 1; i <= 2; i++)
+		{
+			UIBUttonForPromotionPage page = Button<UIBUttonForPromotionPage>("Promotion" + i, promotion);
+			page.Id = i;
+			roots.Add(page);
+		}
+		roots.Add(Button<UIBUttonForClosePromotion>("ClosePromotion", promotion));
+		Page("thanksCalnotix", promotion, false);
+		Transform saving = Page("savingCoin", ui).transform;
+		UIDisplaySavingCoin display = saving.gameObject.AddComponent<UIDisplaySavingCoin>();
+		Singleton(display);
+		roots.Add(display);
+		roots.Add(Button<UIButtonForCoinCollection>("CoinCollection", saving));
+		roots.Add(Button<UIButtonForSaveCoinUpgrade>("SaveCoinUpgrade", saving));
+		roots.Add(Button<UIButtonForCloseSaveCoin>("CloseSaveCoin", saving));
+
+		// review: stars choose the reward, then the review page or the other one
+		Transform review = Page("review", ui).transform;
+		List<UIButtonForStarButton> stars = new List<UIButtonForStarButton>();
+		for (int i = 0; i < 5; i++)
+		{
+			UIButtonForStarButton star = Button<UIButtonForStarButton>("Star" + i, review);
+			star.Id = i;
+			stars.Add(star);
+			roots.Add(star);
+		}
+		((ReviewManager)m_singletons[typeof(ReviewManager)]).starUIButton = stars.ToArray();
+		GameObject reviewUI = Page("reviewUI", ui);
+		Transform rewards = Visual("Rewards", reviewUI.transform, false).transform;
+		Visual("Coin", rewards, false);
+		Visual("CoinText", rewards, true);
+		reviewUI.AddComponent<ReviewUI>();
+		roots.Add(reviewUI.GetComponent<ReviewUI>());
+		GameObject nonReviewUI = Page("nonReviewUI", ui);
+		UIButtonForOpenReviewUI open = Button<UIButtonForOpenReviewUI>("OpenReviewUI", review);
+		roots.Add(open);
+		for (int i = 0; i < 3; i++)
+		{
+			UIButtonForCloseReviewUI close = Button<UIButtonForCloseReviewUI>("CloseReviewUI" + i, (i < 2 ? reviewUI : nonReviewUI).transform);
+			close.Id = i;
+			close.reviewOn = i < 2;
+			close.reviewUI = reviewUI;
+			close.nonReviewUI = nonReviewUI;
+			roots.Add(close);
+		}
+		open.reviewUI = reviewUI;
+		open.nonReviewUI = nonReviewUI;
+
+		// upgrade menu, house menu, stage menu, unlocked screen
+		UIUpgradeMenu upgrade = Page("upgradeMenu", ui).AddComponent<UIUpgradeMenu>();
+		Singleton(upgrade);
+		upgrade.contentUI = new UIUpgradeContent[3];
+		for (int i = 0; i < 3; i++)
+			upgrade.contentUI[i] = Visual("upgradeContents" + i, upgrade.transform, false).AddComponent<UIUpgradeContent>();
+		upgrade.speedUI = Visual("upgradeSpeed", upgrade.transform, false).AddComponent<UIUpgradeSpeed>();
+		Singleton(upgrade.speedUI);
+		roots.Add(upgrade);
+		roots.AddRange(upgrade.contentUI);
+		roots.Add(upgrade.speedUI);
+		for (int i = 0; i < 6; i++)
+		{
+			UIButtonForUpgradeOption option = Button<UIButtonForUpgradeOption>("upgradeOptions" + i, upgrade.transform);
+			option.characterType = i / 2;
+			option.propertyType = i % 2;
+			option.number = i;
+			option.pointer = Page("upgradePointers" + i, upgrade.transform, false).transform;
+			roots.Add(option);
+		}
+		roots.Add(Button<UIButtonForUpgradeChangeSpeed>("ChangeSpeed", upgrade.transform));
+		roots.Add(Button<UIButtonForUpgradeMoveSpeed>("MoveSpeed", upgrade.transform));
+		roots.Add(Button<UIButtonForCloseUpgrade>("closeButton", upgrade.transform, false));
+		m_named["upgradeMenuCloseButton"] = m_named["closeButton"];
+
+		UIHouseMenu house = Page("houseMenu", ui).AddComponent<UIHouseMenu>();
+		Singleton(house);
+		roots.Add(house);
+		roots.Add(Button<UIButtonForBuildFloor>("buildButton", house.transform));
+		roots.Add(Button<UIButtonForCloseHouseMenu>("CloseHouseMenu", house.transform));
+
+		UIStageMenu stage = Page("stageMenu", ui).AddComponent<UIStageMenu>();
+		Singleton(stage);
+		roots.Add(stage);
+		for (int i = 1; i <= 4; i++)
+		{
+			UIButtonForChangeStage change = Button<UIButtonForChangeStage>("Stage" + i, stage.transform);
+			change.stage = i;
+			roots.Add(change);
+		}
+		roots.Add(Button<UIButtonForCloseStage>("CloseStage", stage.transform));
+		UIUnlockedScreen unlocked = Page("unlockedScreen", ui, false).AddComponent<UIUnlockedScreen>();
+		Singleton(unlocked);
+		roots.Add(unlocked);
+		roots.Add(Button<UIButtonForEnterStage>("EnterStage", unlocked.transform));
+
+		// one anchored corner, as the UI's corners are
+		UIAnchor anchor = Page("TopRight", ui).AddComponent<UIAnchor>();
+		anchor.uiCamera = uiCamera;
+		anchor.position = UIAnchor.Position.TopRight;
+		foreach (string hidden in new[] { "blackScreen", "blackScreen2", "blackScreen3", "noCoinText", "thanksAdsText", "rewardCoin", "pauseScreen" })
+			Page(hidden, ui, false);
+	}
+
+	// references and values the scene sets itself, before the rest is wired
+	static void SceneReferences(IngameUIManager manager, GameManager game)
+	{
+		game.currentPlayType = GameManager.PlayType.UI;
+		game.gameCamera = gameCamera;
+		game.uiCamera = uiCamera;
+		game.I18NTSV = new TextAsset(new StreamReader(typeof(GameManager).Assembly.GetManifestResourceStream("I18N.tsv")).ReadToEnd());
+		manager.upgradeContents = ((UIUpgradeMenu)m_singletons[typeof(UIUpgradeMenu)]).contentUI;
+	}
+
+	// values the scene gives the wired objects (GAPS §5)
+	static void SceneValues(IngameUIManager manager)
+	{
+		for (int i = 0; i < 4; i++)
+			manager.stageBonus[i].bonusStage = i + 1;
+		foreach (GameObject go in EngineHost.sceneObjects)
+		{
+			if (go.GetComponent<SleepEffectObject>() != null)
+				go.GetComponent<SleepEffectObject>().baseScale = Vector3.one;
+			if (go.GetComponent<UIDisplayDay>() != null)
+				go.GetComponent<UIDisplayDay>().baseColor = Color.white;
+		}
+		manager.quickInfos = new IngameUIManager.QuickInfo[6];
+		for (int i = 0; i < 6; i++)
+			manager.quickInfos[i] = new IngameUIManager.QuickInfo();
+	}
+}

@@ -1,0 +1,65 @@
+// Stands in for the Android native plug-in: its singleton base, immersive mode, Google Cloud Messaging push,
+// native dialogs and the market's rating page. No Android here: each call prints one line.
+using System;
+using System.Collections.Generic;
+
+// The plug-in's singleton base: the instance is made once, on first use.
+public abstract class SA_Singleton<T> where T : class, new()
+{
+	static T s_instance;
+	public static T instance { get { if (s_instance == null) s_instance = new T(); return s_instance; } }
+	public static T Instance { get { return instance; } }
+}
+
+public class ImmersiveMode : SA_Singleton<ImmersiveMode>
+{
+	public bool isEnabled { get; private set; }
+	public void EnableImmersiveMode() { isEnabled = true; Console.WriteLine("[Android] immersive mode on"); }
+}
+
+public class GCMRegistrationResult
+{
+	public readonly bool isSuccess;
+	public readonly string RegistrationDeviceId;
+	public GCMRegistrationResult(bool isSuccess, string deviceId) { this.isSuccess = isSuccess; RegistrationDeviceId = deviceId; }
+}
+
+// No push service here: registering never answers, unless a test calls TestRegistered.
+public class GoogleCloudMessageService : SA_Singleton<GoogleCloudMessageService>
+{
+	public static event Action<GCMRegistrationResult> ActionCMDRegistrationResult;
+	public bool registerRequested { get; private set; }
+
+	public void RgisterDevice() { registerRequested = true; Console.WriteLine("[Push] device registration asked: no push service here"); }
+	public void InitPushNotifications() { Console.WriteLine("[Push] push notifications on"); }
+
+	// Test-only: the service answers with this device id.
+	public static void TestRegistered(string deviceId)
+	{
+		if (ActionCMDRegistrationResult != null) ActionCMDRegistrationResult(new GCMRegistrationResult(true, deviceId));
+	}
+}
+
+public class AndroidMessage
+{
+	// Every dialog shown, as "title: message", so that a test can read them.
+	public static readonly List<string> shown = new List<string>();
+	public readonly string title, message;
+	AndroidMessage(string title, string message) { this.title = title; this.message = message; }
+
+	public static AndroidMessage Create(string title, string message)
+	{
+		shown.Add(title + ": " + message);
+		Console.WriteLine("[Dialog] " + title + ": " + message);
+		return new AndroidMessage(title, message);
+	}
+}
+
+public static class AndroidNativeUtility
+{
+	public static void OpenAppRatingPage(string url)
+	{
+		Console.WriteLine("[Android] rating page " + url);
+		UnityEngine.Application.OpenURL(url);
+	}
+}
