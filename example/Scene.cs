@@ -42,7 +42,7 @@ public static partial class GameScene
 		// Script Execution Order: the two managers whose Awake reads everything else come last
 		EngineHost.executionOrder = type => type == typeof(IngameUIManager) ? 2 : type == typeof(GameManager) ? 1 : type == typeof(CameraManager) ? -1 : 0;
 		// the two clips whose motion the game's code waits for: the dwarves walking home, the genie's tapping hand
-		EngineHost.clips["CharacterWalkIn"] = (t, time) => t.localPosition = CharacterManager.Instance.startPos;
+		EngineHost.clips["CharacterWalkIn"] = (t, time) => { if (time < 1f) t.localPosition = CharacterManager.Instance.startPos; };
 		EngineHost.clips["FeverClick"] = (t, time) => t.localPosition = new Vector3(time % 0.5f < 0.25f ? -0.1f : -0.09f, 0f, 0f);
 		EngineHost.BeginScene();
 		List<Component> roots = new List<Component>();

@@ -63,6 +63,15 @@ public abstract class GameTest : IDisposable
 		player.Wait(3f);
 	}
 
+	// a save whose tutorial is done (as a player who has played it), then the start
+	protected void StartAtHome(int coins = 0, int crystals = 0)
+	{
+		GameManager.tutCount = 2;
+		GameManager.coin = coins;
+		GameManager.crystal = crystals;
+		StartGame();
+	}
+
 	protected static T Find<T>(string name) where T : Component
 	{
 		return EngineHost.Find(name).GetComponent<T>();
