@@ -76,6 +76,7 @@ public static partial class GameScene
 		BonusObject bonusObject = bonus.GetComponent<BonusObject>();
 		UIButtonForTreasureBox box = bonusObject.bonusBox.gameObject.AddComponent<UIButtonForTreasureBox>();
 		box.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.7f, 0.7f);
+		box.transform.localPosition = new Vector3(0f, 0f, -0.1f);	// the box in front of the coins it spills, so taps reach it
 		box.cachedBonusObject = bonusObject;
 		bonusObject.baseColor = Color.white;
 		Manager<BonusManager>("BonusManager", null, roots).bonusGameObject = bonus;
@@ -185,6 +186,7 @@ public static partial class GameScene
 		{
 			house.floorObjects[floor] = Visual("Floor" + (floor + 1), go.transform, false);
 			Visual("FloorImage", house.floorObjects[floor].transform, false);
+			house.floorObjects[floor].SetActive(false);	// a floor shows once it is built
 		}
 		Wire(house);
 		EngineHost.MakePrefab(go);

@@ -93,6 +93,7 @@ public static partial class GameScene
 			"letsDigText", "coinPointer", "feverPointer", "hurdlePointer", "upgradePointer", "buildPointer", "digPointer",
 			"upgradeClosePointer", "bonusPointer", "tutorialHelmet", "character", "tutorialMask", "welcomeText", "mask" })
 			Page(hidden, home, false);
+		m_named["okButton"].transform.parent = m_named["feverExpText"].transform;	// the fever lesson's OK goes with its text
 
 		// pages opened from home
 		Transform tip = Page("tipInfo", ui).transform;
@@ -130,7 +131,10 @@ public static partial class GameScene
 			roots.Add(Button<UIBUttonForOpenPromotion>("OpenPromotion" + suffix, shop));
 			Sender("PurchaseWindow" + suffix, shop, manager, "OpenPurchaseWindow");
 		}
-		roots.Add(Button<UIButtonForDoubleCoin>("DoubleCoin", m_named["shopSupportOn"].transform));
+		UIButtonForDoubleCoin doubleCoin = Button<UIButtonForDoubleCoin>("DoubleCoin", m_named["shopSupportOn"].transform);
+		doubleCoin.mask = Visual("DoubleCoinMask", doubleCoin.transform, false);
+		doubleCoin.mask.SetActive(false);
+		roots.Add(doubleCoin);
 		roots.Add(Button<UIButtonForRestoreButton>("restoreButton", m_named["shopSupportOn"].transform));
 		roots.Add(Button<UIButtonForClosePurchase>("ClosePurchase", Page("purchaseWindow", ui).transform));
 		Transform promotion = Page("promotionPage", ui).transform;
@@ -187,7 +191,11 @@ public static partial class GameScene
 		Singleton(upgrade);
 		upgrade.contentUI = new UIUpgradeContent[3];
 		for (int i = 0; i < 3; i++)
+		{
 			upgrade.contentUI[i] = Visual("upgradeContents" + i, upgrade.transform, false).AddComponent<UIUpgradeContent>();
+			// a text of its own: the wiring would hand every content the tutorial's "staminaText" page
+			upgrade.contentUI[i].staminaText = Visual("staminaLevelText", upgrade.contentUI[i].transform, true).GetComponent<TextMesh>();
+		}
 		upgrade.speedUI = Visual("upgradeSpeed", upgrade.transform, false).AddComponent<UIUpgradeSpeed>();
 		Singleton(upgrade.speedUI);
 		roots.Add(upgrade);
@@ -258,8 +266,29 @@ public static partial class GameScene
 			if (go.GetComponent<UIDisplayDay>() != null)
 				go.GetComponent<UIDisplayDay>().baseColor = Color.white;
 		}
+		foreach (CharacterObject character in ((CharacterManager)m_singletons[typeof(CharacterManager)]).characters)
+		{
+			character.speechText.transform.parent = character.speechBubble.transform;
+			character.speechBubble.SetActive(false);
+		}
+		UISorter sorter = manager.dayText.textMesh.gameObject.AddComponent<UISorter>();	// the day label sorts above the dig
+		sorter.cachedRenderer = manager.dayText.textMesh.renderer;
+		sorter.sortingLayer = "UI";
+		sorter.orderInLayer = 10;
 		manager.quickInfos = new IngameUIManager.QuickInfo[6];
 		for (int i = 0; i < 6; i++)
 			manager.quickInfos[i] = new IngameUIManager.QuickInfo();
+		// the item and unlocked screens show the texts that the language setter fills
+		LanguageSetter texts = (LanguageSetter)m_singletons[typeof(LanguageSetter)];
+		UIItemScreen item = manager.itemScreen;
+		item.gameObject.SetActive(false);	// shown when a stage is finished
+		TextMesh[][] wins = { texts.itemHelmetWin, texts.itemGenieWin, texts.itemBootsWin };
+		item.itemNameHelmet = wins[0][0]; item.itemTargetHelmet = wins[0][1]; item.itemEffectHelmet = wins[0][2]; item.itemEffcet2Helmet = wins[0][3];
+		item.itemNameGenie = wins[1][0]; item.itemTargetGenie = wins[1][1]; item.itemEffectGenie = wins[1][2]; item.itemEffcet2Genie = wins[1][3];
+		item.itemNameBoots = wins[2][0]; item.itemTargetBoots = wins[2][1]; item.itemEffectBoots = wins[2][2]; item.itemEffcet2Boots = wins[2][3];
+		UIUnlockedScreen unlocked = manager.unlockedScreen;
+		unlocked.unlockedText2 = texts.stage2Unlcoked[0]; unlocked.unlockedThemeText2 = texts.stage2Unlcoked[1];
+		unlocked.unlockedText3 = texts.stage3Unlcoked[0]; unlocked.unlockedThemeText3 = texts.stage3Unlcoked[1];
+		unlocked.unlockedText4 = texts.stage4Unlcoked[0]; unlocked.unlockedThemeText4 = texts.stage4Unlcoked[1];
 	}
 }

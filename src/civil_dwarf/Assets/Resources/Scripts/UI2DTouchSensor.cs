@@ -168,21 +168,18 @@ public class UI2DTouchSensor : MonoBehaviour
 								{
                                     t.link.OnPress(false, Vector2.zero);
                                     t.link.touchId = -1;
-                                    t.link.OnClick();
 								}
 							}
 							else if (t.link != null)
 							{
                                 t.link.OnPress(false, Vector2.zero);
                                 t.link.touchId = -1;
-                                t.link.OnClick();
 							}
 						} else {
                             if (t.link != null)
 							{
                                 t.link.OnPress(false, Vector2.zero);
                                 t.link.touchId = -1;
-                                t.link.OnClick();
 							}
 						}
 					} else {
@@ -190,7 +187,6 @@ public class UI2DTouchSensor : MonoBehaviour
 						{
                             t.link.OnPress(false, Vector2.zero);
                             t.link.touchId = -1;
-                            t.link.OnClick();
 						}
 					}
 				}

@@ -1344,7 +1344,7 @@ public class IngameUIManager : MonoBehaviour {
 				Invoke("MakeHome", 1f);
 			}
 		}else{
-			m_GameManager.currentPlayType = GameManager.PlayType.Main;
+			m_GameManager.currentPlayType = GameManager.PlayType.UI;
 		}
 	}
 
