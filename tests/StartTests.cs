@@ -10,6 +10,9 @@ public class StartTests : GameTest
 		Assert.True(IngameUIManager.Instance.isSplashOn);
 		player.Wait(2f);
 		Assert.False(IngameUIManager.Instance.isSplashOn);
+		Assert.True(AudioManager.Instance.ingameBgmObject.IsPlaying);	// the saved music setting applied
+		MainScreenBg bg = Find<MainScreenBg>("MainScreenBg");
+		Assert.Contains(bg.cachedSpriteRenderer.sprite, bg.bg);
 		Assert.True(EngineHost.Find("StartButton").activeSelf);
 		Assert.Equal("Settings", Text("settingsMenu0"));
 
