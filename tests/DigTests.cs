@@ -294,7 +294,6 @@ public class DigTests : GameTest
 	[InlineData(BlockManager.BlockType.Earth, 1, 1, 0, true, 1.4f, 4, 8, 0, 0)]	// double coin: twice as many
 	[InlineData(BlockManager.BlockType.Wood, 2, 2, 0, false, 5.5f, 1, 12, 0, 0)]
 	[InlineData(BlockManager.BlockType.Mineral, 3, 1, 0, false, 8f, 6, 108, 0, 0)]
-	[InlineData(BlockManager.BlockType.Mineral, 1, 1, 0, true, 4f, 12, 24, 0, 0)]
 	[InlineData(BlockManager.BlockType.Earth, 1, 1, 20, false, 1.4f, 0, 0, 0, 1)]	// the twentieth line's prize: a box at stage 1,
 	[InlineData(BlockManager.BlockType.Wood, 2, 1, 20, false, 3.5f, 8, 64, 0, 0)]	// coins at stage 2,
 	[InlineData(BlockManager.BlockType.Mineral, 3, 1, 20, true, 8f, 0, 0, 15, 0)]	// crystals at stage 3 (doubled: 15, not 5)

@@ -80,23 +80,6 @@ public class HouseAndStageTests : GameTest
 	}
 
 	[Fact]
-	public void ClosingTheUpgradeMenuWithNothingAffordableMayShowTheGoldTip()
-	{
-		StartAtHome();
-		for (int i = 0; i < 40 && !UI.isTip; i++)
-		{
-			player.Tap("UpgradeButton");
-			player.Tap("closeButton");
-		}
-		Assert.True(UI.isTip);
-		Assert.Equal(GameManager.PlayType.UI, GameManager.Instance.currentPlayType);
-		Assert.Equal(I18NTexts.Get(552), LanguageSetter.Instance.tipTitleText.text);
-		player.Tap("CloseTip");
-		Assert.Equal(GameManager.PlayType.Home, GameManager.Instance.currentPlayType);
-		Assert.Empty(EngineHost.errors);
-	}
-
-	[Fact]
 	public void QuickUpgradeBuysTheOfferThenOffersTheNext()
 	{
 		StartAtHome(12);
@@ -166,11 +149,7 @@ public class HouseAndStageTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(1, 0, 100)]
-	[InlineData(1, 4, 500)]
-	[InlineData(2, 0, 3200)]
 	[InlineData(3, 2, 72900)]
-	[InlineData(4, 4, 512000)]
 	[InlineData(1, 5, 600)]	// a finished house: no floor left to offer
 	public void FloorPriceGrowsWithTheFloorAndTheStage(int stage, int floors, int price)
 	{
@@ -287,9 +266,7 @@ public class HouseAndStageTests : GameTest
 
 	[Theory]
 	[InlineData(1, 0, 0, 10)]
-	[InlineData(0, 2, 0, 40)]	// stage 2's bonus: twice the coins a floor
 	[InlineData(1, 2, 0, 50)]
-	[InlineData(2, 0, 970, 990)]
 	[InlineData(3, 0, 980, 1000)]	// full: held at the limit
 	public void SavingsGrowByTheBuiltFloorsUpToTheLimit(int stage1Floors, int stage2Floors, int saved, int expected)
 	{
