@@ -8,10 +8,7 @@ namespace GoogleMobileAds.Api
 
 	public class AdSize
 	{
-		public static readonly AdSize Banner = new AdSize(320, 50);
-		public static readonly AdSize SmartBanner = new AdSize(0, 0);
-		public readonly int width, height;
-		public AdSize(int width, int height) { this.width = width; this.height = height; }
+		public static readonly AdSize Banner = new AdSize();
 	}
 
 	public class AdRequest
@@ -22,13 +19,11 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	// What a banner and an interstitial share: the ad unit id and the six events the game listens to.
+	// What a banner and an interstitial share: the loaded flag and the six events the game listens to.
 	public abstract class AdBase
 	{
-		public readonly string adUnitId;
 		public bool isLoaded { get; protected set; }
 		public event EventHandler<EventArgs> AdLoaded, AdFailedToLoad, AdOpened, AdClosing, AdClosed, AdLeftApplication;
-		protected AdBase(string adUnitId) { this.adUnitId = adUnitId; }
 
 		protected void RaiseLoaded() { AdLoaded?.Invoke(this, EventArgs.Empty); }
 		protected void RaiseOpenedThenClosed() { AdOpened?.Invoke(this, EventArgs.Empty); AdClosed?.Invoke(this, EventArgs.Empty); }
@@ -36,31 +31,27 @@ namespace GoogleMobileAds.Api
 
 	public class BannerView : AdBase
 	{
-		public readonly AdSize size;
 		public readonly AdPosition position;
 		public bool isShown { get; private set; }
-		public bool isDestroyed { get; private set; }
 
-		public BannerView(string adUnitId, AdSize size, AdPosition position) : base(adUnitId) { this.size = size; this.position = position; }
+		public BannerView(string adUnitId, AdSize size, AdPosition position) { this.position = position; }
 
 		// A loaded banner appears at once, as AdMob's does.
 		public void LoadAd(AdRequest request)
 		{
-			if (isDestroyed) return;
 			isLoaded = true;
 			isShown = true;
 			Console.WriteLine("[Ads] banner loaded and shown at " + position);
 			RaiseLoaded();
 		}
-		public void Show() { if (isDestroyed) return; isShown = true; Console.WriteLine("[Ads] banner shown"); }
-		public void Hide() { if (isDestroyed) return; isShown = false; Console.WriteLine("[Ads] banner hidden"); }
-		public void Destroy() { isShown = false; isDestroyed = true; Console.WriteLine("[Ads] banner destroyed"); }
+		public void Show() { isShown = true; Console.WriteLine("[Ads] banner shown"); }
+		public void Hide() { isShown = false; Console.WriteLine("[Ads] banner hidden"); }
 	}
 
 	public class InterstitialAd : AdBase
 	{
 		public int showCount { get; private set; }
-		public InterstitialAd(string adUnitId) : base(adUnitId) { }
+		public InterstitialAd(string adUnitId) { }
 
 		public void LoadAd(AdRequest request)
 		{
@@ -68,7 +59,6 @@ namespace GoogleMobileAds.Api
 			Console.WriteLine("[Ads] interstitial loaded");
 			RaiseLoaded();
 		}
-		public bool IsLoaded() { return isLoaded; }
 
 		// Shows the full-screen ad and the player closes it at once. It stays loaded for the next call.
 		public void Show()
@@ -78,7 +68,6 @@ namespace GoogleMobileAds.Api
 			Console.WriteLine("[Ads] interstitial shown and closed");
 			RaiseOpenedThenClosed();
 		}
-		public void Destroy() { isLoaded = false; Console.WriteLine("[Ads] interstitial destroyed"); }
 	}
 }
 
@@ -90,7 +79,6 @@ namespace UnityEngine.Advertisements
 	{
 		public bool pause;
 		public Action<ShowResult> resultCallback;
-		public string gamerSid;
 	}
 
 	public static class Advertisement
@@ -99,16 +87,13 @@ namespace UnityEngine.Advertisements
 		public static bool testSupported;
 		public static ShowResult testResult = ShowResult.Finished;
 		public static int showCount { get; private set; }
-		public static void TestReset() { testSupported = false; testResult = ShowResult.Finished; showCount = 0; allowPrecache = false; initialized = false; }
 
 		public static bool allowPrecache;
-		public static bool initialized { get; private set; }
 		public static bool isSupported { get { return testSupported; } }
 
 		public static void Initialize(string appId, bool testMode = false)
 		{
 			if (!isSupported) return;
-			initialized = true;
 			Console.WriteLine("[UnityAds] initialized " + appId);
 		}
 

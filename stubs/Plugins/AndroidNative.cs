@@ -8,20 +8,17 @@ public abstract class SA_Singleton<T> where T : class, new()
 {
 	static T s_instance;
 	public static T instance { get { if (s_instance == null) s_instance = new T(); return s_instance; } }
-	public static T Instance { get { return instance; } }
 }
 
 public class ImmersiveMode : SA_Singleton<ImmersiveMode>
 {
-	public bool isEnabled { get; private set; }
-	public void EnableImmersiveMode() { isEnabled = true; Console.WriteLine("[Android] immersive mode on"); }
+	public void EnableImmersiveMode() { Console.WriteLine("[Android] immersive mode on"); }
 }
 
 public class GCMRegistrationResult
 {
-	public readonly bool isSuccess;
 	public readonly string RegistrationDeviceId;
-	public GCMRegistrationResult(bool isSuccess, string deviceId) { this.isSuccess = isSuccess; RegistrationDeviceId = deviceId; }
+	public GCMRegistrationResult(string deviceId) { RegistrationDeviceId = deviceId; }
 }
 
 // No push service here: registering never answers, unless a test calls TestRegistered.
@@ -36,7 +33,7 @@ public class GoogleCloudMessageService : SA_Singleton<GoogleCloudMessageService>
 	// Test-only: the service answers with this device id.
 	public static void TestRegistered(string deviceId)
 	{
-		if (ActionCMDRegistrationResult != null) ActionCMDRegistrationResult(new GCMRegistrationResult(true, deviceId));
+		if (ActionCMDRegistrationResult != null) ActionCMDRegistrationResult(new GCMRegistrationResult(deviceId));
 	}
 }
 
@@ -44,14 +41,13 @@ public class AndroidMessage
 {
 	// Every dialog shown, as "title: message", so that a test can read them.
 	public static readonly List<string> shown = new List<string>();
-	public readonly string title, message;
-	AndroidMessage(string title, string message) { this.title = title; this.message = message; }
+	AndroidMessage() { }
 
 	public static AndroidMessage Create(string title, string message)
 	{
 		shown.Add(title + ": " + message);
 		Console.WriteLine("[Dialog] " + title + ": " + message);
-		return new AndroidMessage(title, message);
+		return new AndroidMessage();
 	}
 }
 

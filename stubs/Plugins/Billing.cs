@@ -7,8 +7,7 @@ using System.Collections.Generic;
 public class GooglePurchaseTemplate
 {
 	public string SKU;
-	public string orderId;
-	public GooglePurchaseTemplate(string sku, string orderId = "") { SKU = sku; this.orderId = orderId; }
+	public GooglePurchaseTemplate(string sku) { SKU = sku; }
 }
 
 public class BillingResult
@@ -19,7 +18,6 @@ public class BillingResult
 	public readonly GooglePurchaseTemplate purchase;
 	public BillingResult(int response, string message, GooglePurchaseTemplate purchase = null) { this.response = response; this.message = message; this.purchase = purchase; }
 	public bool isSuccess { get { return response == OK; } }
-	public bool isFailure { get { return !isSuccess; } }
 }
 
 public class AndroidInventory
@@ -36,11 +34,9 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
 	public static event Action<BillingResult> ActionBillingSetupFinished, ActionRetrieveProducsFinished, ActionProductPurchased, ActionProductConsumed;
 
-	public readonly List<string> products = new List<string>();
 	public readonly AndroidInventory inventory = new AndroidInventory();
-	int m_orders;
 
-	public void addProduct(string sku) { if (!products.Contains(sku)) products.Add(sku); }
+	public void addProduct(string sku) { }
 
 	public void loadStore(string base64EncodedPublicKey)
 	{
@@ -63,7 +59,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 			r = new BillingResult(BillingResult.ITEM_ALREADY_OWNED, "Item already owned", new GooglePurchaseTemplate(sku));
 		else {
 			testOwned.Add(sku);
-			r = new BillingResult(BillingResult.OK, "OK", new GooglePurchaseTemplate(sku, "TEST." + (++m_orders)));
+			r = new BillingResult(BillingResult.OK, "OK", new GooglePurchaseTemplate(sku));
 		}
 		Console.WriteLine("[Billing] purchase " + sku + ": " + (r.isSuccess ? "bought (test)" : r.message));
 		ActionProductPurchased?.Invoke(r);

@@ -12,8 +12,6 @@ namespace GooglePlayGames
 	{
 		class PlayGamesUser : ILocalUser
 		{
-			public bool authenticated { get; set; }
-			public string userName { get { return authenticated ? "Player" : ""; } }
 			public void Authenticate(Action<bool> callback) { PlayGamesPlatform.Instance.Authenticate(this, callback); }
 		}
 
@@ -36,7 +34,6 @@ namespace GooglePlayGames
 
 		public void Authenticate(ILocalUser user, Action<bool> callback)
 		{
-			m_user.authenticated = true;
 			Console.WriteLine("[PlayGames] signed in");
 			if (callback != null) callback(true);
 		}
@@ -56,8 +53,5 @@ namespace GooglePlayGames
 			foreach (KeyValuePair<string, int> a in achievementSteps) parts.Add(a.Key + " " + a.Value);
 			Console.WriteLine("[PlayGames] achievements: " + (parts.Count == 0 ? "none" : string.Join(", ", parts)));
 		}
-
-		// Test-only: forget the steps and the sign-in.
-		public static void TestReset() { Instance.achievementSteps.Clear(); Instance.m_user.authenticated = false; }
 	}
 }

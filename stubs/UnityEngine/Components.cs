@@ -6,25 +6,19 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Texture : Object { public int width, height; }
-	public class Texture2D : Texture { public Texture2D(int width, int height) { this.width = width; this.height = height; } }
+	public class Texture : Object { }
 
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
 		public Material() { name = "Material"; }
-		public Material(Material source) { name = source.name; mainTexture = source.mainTexture; color = source.color; }
+		public Material(Material source) { name = source.name; mainTexture = source.mainTexture; }
 	}
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
-		public Rect rect;
-		public Sprite() : this("Sprite") { }
 		public Sprite(string name) { this.name = name; }
 		public static Sprite Create(string name) { return new Sprite(name); }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
 	}
 
 	public class Font : Object
@@ -37,11 +31,8 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly string m_text;
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { m_text = text ?? ""; }
 		public string text { get { return m_text; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_text); } }
-		public override string ToString() { return m_text; }
 	}
 
 	public class AudioClip : Object
@@ -53,9 +44,7 @@ namespace UnityEngine
 
 	public class AnimationClip : Object
 	{
-		public float length;
-		public AnimationClip() : this("AnimationClip") { }
-		public AnimationClip(string name, float length = 0) { this.name = name; this.length = length; }
+		public AnimationClip(string name) { this.name = name; }
 	}
 
 	// ---- renderers ----
@@ -66,7 +55,6 @@ namespace UnityEngine
 		public string sortingLayerName = "Default";
 		Material m_material;
 		[NonSerialized] Material m_instance;
-		public Material sharedMaterial { get { return m_material; } set { m_material = value; } }
 		public Material material
 		{
 			get
@@ -82,8 +70,6 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
 
 	[RequireComponent(typeof(MeshRenderer))]
 	public class TextMesh : Component
@@ -93,49 +79,33 @@ namespace UnityEngine
 		public int fontSize;
 		public FontStyle fontStyle;
 		public Color color = Color.white;
-		public float characterSize = 1, lineSpacing = 1;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
 	}
 
 	// ---- animation ----
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-
 	[Serializable]
 	public class AnimationState
 	{
 		public string name;
-		public AnimationClip clip;
-		public float speed = 1, time, weight = 1;
-		public WrapMode wrapMode;
+		public float speed = 1, time;
 		[NonSerialized] internal bool m_playing;
-		public bool enabled { get { return m_playing; } set { m_playing = value; } }
-		public float length { get { return clip != null ? clip.length : 0; } }
-		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
 	}
 
 	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
-		public WrapMode wrapMode;
 		List<AnimationState> m_states = new List<AnimationState>();
 		[NonSerialized] public string lastPlayed;
-		[NonSerialized] public List<string> played = new List<string>();
 
-		public AnimationState this[string name] { get { return State(name, true); } }
 		AnimationState State(string name, bool create)
 		{
 			AnimationState s = m_states.Find(x => x.name == name);
 			if (s == null && create)
 			{
-				s = new AnimationState { name = name, clip = clip != null && clip.name == name ? clip : null };
+				s = new AnimationState { name = name };
 				m_states.Add(s);
 			}
 			return s;
 		}
-		public void AddClip(AnimationClip clip, string newName) { State(newName, true).clip = clip; }
-		public AnimationClip GetClip(string name) { AnimationState s = State(name, false); return s != null ? s.clip : null; }
-		public int GetClipCount() { return m_states.Count; }
 
 		public bool isPlaying { get { return m_states.Exists(s => s.m_playing); } }
 		// samples the playing clips that the host gave a motion (EngineHost.clips), as Unity samples a clip each frame
@@ -158,7 +128,6 @@ namespace UnityEngine
 			st.m_playing = true;
 			st.time = 0;
 			lastPlayed = animation;
-			played.Add(animation);
 			EngineHost.s_animating.Add(this);
 			return true;
 		}
@@ -171,12 +140,10 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool mute, loop, playOnAwake = true;
+		public bool loop, playOnAwake = true;
 		public int priority = 128;
 		[NonSerialized] bool m_playing;
 		[NonSerialized] double m_startedAt;
-		[NonSerialized] public AudioClip lastOneShot;
-		[NonSerialized] public int playCount;
 		public bool isPlaying
 		{
 			get
@@ -185,32 +152,14 @@ namespace UnityEngine
 				return m_playing;
 			}
 		}
-		public void Play() { if (clip == null) return; m_playing = true; m_startedAt = EngineHost.s_realtime; playCount++; }
+		public void Play() { if (clip == null) return; m_playing = true; m_startedAt = EngineHost.s_realtime; }
 		public void Stop() { m_playing = false; }
-		public void Pause() { m_playing = false; }
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; playCount++; }
 	}
 
 	// ---- camera ----
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
-		public float orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
-		public Color backgroundColor = Color.black;
-		public int cullingMask = -1;
-		public static Camera main
-		{
-			get
-			{
-				foreach (GameObject g in EngineHost.s_scene)
-					if (g.tag == "MainCamera" && g.live) { var c = g.GetComponent<Camera>(); if (c != null && c.enabled) return c; }
-				return null;
-			}
-		}
-		public float aspect { get { return Screen.width / (float)Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
+		public float orthographicSize = 5, nearClipPlane = 0.3f;
 		float UnitsPerPixel { get { return 2 * orthographicSize / Screen.height; } }
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
@@ -230,9 +179,7 @@ namespace UnityEngine
 	// ---- 2D physics ----
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger;
 		public Vector2 offset;
-		public Vector2 center { get { return offset; } set { offset = value; } }
 		internal virtual bool Contains(Vector2 p, Vector2 c, Vector3 s) { return false; }
 		public bool OverlapPoint(Vector2 point)
 		{
@@ -259,16 +206,11 @@ namespace UnityEngine
 		}
 	}
 
-	public class Rigidbody2D : Component
-	{
-		public Vector2 velocity;
-		public float angularVelocity, mass = 1, gravityScale = 1;
-		public bool isKinematic;
-	}
+	public class Rigidbody2D : Component { }
 
 	public static class Physics2D
 	{
-		public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = -5, AllLayers = -1;
+		public const int DefaultRaycastLayers = -5;
 		public static Collider2D OverlapPoint(Vector2 point) { return OverlapPoint(point, DefaultRaycastLayers); }
 		public static Collider2D OverlapPoint(Vector2 point, int layerMask)
 		{

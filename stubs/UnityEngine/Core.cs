@@ -13,7 +13,6 @@ namespace UnityEngine
 		[NonSerialized] string m_name = "";
 
 		public virtual string name { get { return m_name; } set { m_name = value; } }
-		public int GetInstanceID() { return m_id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_destroyed; }
@@ -27,11 +26,9 @@ namespace UnityEngine
 		public override bool Equals(object o) { return (o == null || o is Object) && this == (Object)o; }
 		public override int GetHashCode() { return m_id; }
 
-		public static Object Instantiate(Object original) { return EngineHost.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return EngineHost.Clone(original, position, rotation); }
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) EngineHost.s_destroyQueue.Add(new KeyValuePair<Object, double>(obj, t > 0 ? EngineHost.s_time + t : -1)); }
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) EngineHost.DoDestroy(obj); }
 	}
 
 	public class MissingReferenceException : Exception { public MissingReferenceException(string m) : base(m) { } }
@@ -42,9 +39,7 @@ namespace UnityEngine
 		internal bool m_active = true, m_asset;
 		readonly Transform m_transform;
 		public int layer;
-		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -88,17 +83,7 @@ namespace UnityEngine
 		public T GetComponent<T>() { Check(); foreach (Component c in m_components) if (c is T t) return t; return default(T); }
 		public Component GetComponent(Type type) { Check(); foreach (Component c in m_components) if (type.IsInstanceOfType(c)) return c; return null; }
 		public T[] GetComponents<T>() { var l = new List<T>(); foreach (Component c in m_components) if (c is T t) l.Add(t); return l.ToArray(); }
-		public T GetComponentInChildren<T>() { T[] a = GetComponentsInChildren<T>(); return a.Length > 0 ? a[0] : default(T); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			var l = new List<T>();
-			foreach (GameObject g in EngineHost.Subtree(this))
-				if (includeInactive || g.activeInHierarchy) foreach (Component c in g.m_components) if (c is T t) l.Add(t);
-			return l.ToArray();
-		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
@@ -110,12 +95,7 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
-		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 	}
 
 	public class Component : Object
@@ -125,24 +105,13 @@ namespace UnityEngine
 		public GameObject gameObject { get { Check(); return m_gameObject; } }
 		public Transform transform { get { Check(); return m_gameObject.tr; } }
 		public override string name { get { return m_gameObject != null ? m_gameObject.name : base.name; } set { if (m_gameObject != null) m_gameObject.name = value; else base.name = value; } }
-		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
-		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 	}
 
 	public class Behaviour : Component
@@ -174,13 +143,8 @@ namespace UnityEngine
 			return EngineHost.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
 		public void StopCoroutine(string methodName) { EngineHost.s_coroutines.RemoveAll(c => (object)c.m_owner == this && c.m_method == methodName && (c.m_done = true)); }
-		public void StopCoroutine(IEnumerator routine) { EngineHost.s_coroutines.RemoveAll(c => (object)c.m_owner == this && c.m_routine == routine && (c.m_done = true)); }
-		public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
 
 		public void Invoke(string methodName, float time) { EngineHost.s_invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, due = EngineHost.s_time + time, frame = Time.frameCount }); }
-		public void CancelInvoke() { EngineHost.s_invokes.RemoveAll(i => (object)i.owner == this); }
-		public void CancelInvoke(string methodName) { EngineHost.s_invokes.RemoveAll(i => (object)i.owner == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return EngineHost.s_invokes.Exists(i => (object)i.owner == this && i.method == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -193,7 +157,6 @@ namespace UnityEngine
 
 		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
 		public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
-		public Vector3 localEulerAngles { get { return m_localEuler; } set { m_localEuler = value; } }
 		public Vector3 position
 		{
 			get { return m_parent == null ? m_localPosition : m_parent.position + m_localPosition; }
@@ -204,15 +167,12 @@ namespace UnityEngine
 			get { return m_parent == null ? m_localEuler : m_parent.eulerAngles + m_localEuler; }
 			set { m_localEuler = m_parent == null ? value : value - m_parent.eulerAngles; }
 		}
-		public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
-		public Quaternion localRotation { get { return Quaternion.Euler(m_localEuler); } set { m_localEuler = value.eulerAngles; } }
 		public Vector3 lossyScale
 		{
 			get { Vector3 p = m_parent == null ? Vector3.one : m_parent.lossyScale; return new Vector3(p.x * m_localScale.x, p.y * m_localScale.y, p.z * m_localScale.z); }
 		}
 
 		public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
-		public Transform root { get { return m_parent == null ? this : m_parent.root; } }
 		public void SetParent(Transform newParent, bool worldPositionStays = true)
 		{
 			if (newParent == m_parent) return;
@@ -232,7 +192,6 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) { return b == 0 ? a : a / b; }
 
-		public int childCount { get { return m_children.Count; } }
 		public Transform GetChild(int index) { return m_children[index]; }
 		public Transform Find(string name)
 		{
@@ -246,9 +205,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string name) { return Find(name); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
-		public void Translate(Vector3 translation) { position += translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 	}
 
@@ -271,7 +227,4 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute { internal Type m_type; public RequireComponent(Type type) { m_type = type; } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 }

@@ -98,7 +98,6 @@ namespace UnityEngine
 				int level = s_pendingLevel;
 				s_pendingLevel = -1;
 				UnloadScene();
-				Application.loadedLevel = level;
 				if (levelLoader != null) levelLoader(level);
 			}
 		}
@@ -110,10 +109,7 @@ namespace UnityEngine
 
 		public static void Touch(int fingerId, Vector2 screenPosition, TouchPhase phase)
 		{
-			Vector2 last;
-			Vector2 delta = phase != TouchPhase.Began && s_lastTouch.TryGetValue(fingerId, out last) ? screenPosition - last : Vector2.zero;
-			s_lastTouch[fingerId] = screenPosition;
-			s_pendingTouches.Add(new Touch(fingerId, screenPosition, delta, phase));
+			s_pendingTouches.Add(new Touch(fingerId, screenPosition, phase));
 		}
 		public static void KeyDown(KeyCode key) { s_pendingKeys.Add(key); }
 
@@ -130,7 +126,6 @@ namespace UnityEngine
 			UnloadScene();
 			s_loading = false;
 			s_time = s_realtime = 0; s_deltaTime = 0; s_timeScale = 1; s_frame = 0; s_pendingLevel = -1;
-			s_lastTouch.Clear();
 			quitRequested = false;
 			openedUrls.Clear(); errors.Clear(); s_java.Clear();
 			Random.seed = 0;
@@ -151,7 +146,6 @@ namespace UnityEngine
 		internal static readonly List<KeyValuePair<Object, double>> s_destroyQueue = new List<KeyValuePair<Object, double>>();
 		internal static List<Touch> s_touches = new List<Touch>(), s_pendingTouches = new List<Touch>();
 		internal static HashSet<KeyCode> s_keys = new HashSet<KeyCode>(), s_pendingKeys = new HashSet<KeyCode>();
-		static readonly Dictionary<int, Vector2> s_lastTouch = new Dictionary<int, Vector2>();
 		internal static readonly Dictionary<string, string> s_java = new Dictionary<string, string>();
 		internal class Invocation { public MonoBehaviour owner; public string method; public double due; public int frame; }
 
@@ -349,7 +343,7 @@ namespace UnityEngine
 			List<GameObject> srcs = Subtree(src), dsts = new List<GameObject>();
 			foreach (GameObject s in srcs)
 			{
-				var d = new GameObject(s.name) { layer = s.layer, tag = s.tag };
+				var d = new GameObject(s.name) { layer = s.layer };
 				d.m_active = s.m_active;
 				d.tr.m_localPosition = s.tr.m_localPosition; d.tr.m_localScale = s.tr.m_localScale; d.tr.m_localEuler = s.tr.m_localEuler;
 				map[s] = d; map[s.tr] = d.tr;

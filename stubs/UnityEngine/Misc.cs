@@ -12,13 +12,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { if (EngineHost.verbose) Console.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { if (EngineHost.verbose) Console.Error.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception exception) { EngineHost.LogException(exception); }
-		public static bool isDebugBuild { get { return false; } }
 	}
 
 	public static class Time
@@ -26,9 +21,6 @@ namespace UnityEngine
 		public static float time { get { return (float)EngineHost.s_time; } }
 		public static float deltaTime { get { return EngineHost.s_deltaTime; } }
 		public static float timeScale { get { return EngineHost.s_timeScale; } set { EngineHost.s_timeScale = Math.Max(0, value); } }
-		public static float unscaledDeltaTime { get { return EngineHost.frameTime; } }
-		public static float realtimeSinceStartup { get { return (float)EngineHost.s_realtime; } }
-		public static float unscaledTime { get { return (float)EngineHost.s_realtime; } }
 		public static int frameCount { get { return EngineHost.s_frame; } }
 	}
 
@@ -36,15 +28,13 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		internal Touch(int fingerId, Vector2 position, Vector2 deltaPosition, TouchPhase phase)
+		internal Touch(int fingerId, Vector2 position, TouchPhase phase)
 		{
-			this.fingerId = fingerId; this.position = position; this.deltaPosition = deltaPosition; this.phase = phase;
+			this.fingerId = fingerId; this.position = position; this.phase = phase;
 		}
 		public int fingerId { get; }
 		public Vector2 position { get; }
-		public Vector2 deltaPosition { get; }
 		public TouchPhase phase { get; }
-		public int tapCount { get { return 1; } }
 	}
 
 	public enum KeyCode
@@ -59,10 +49,7 @@ namespace UnityEngine
 	{
 		public static int touchCount { get { return EngineHost.s_touches.Count; } }
 		public static Touch GetTouch(int index) { return EngineHost.s_touches[index]; }
-		public static Touch[] touches { get { return EngineHost.s_touches.ToArray(); } }
 		public static bool GetKeyDown(KeyCode key) { return EngineHost.s_keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return EngineHost.s_keys.Contains(key); }
-		public static bool multiTouchEnabled { get; set; } = true;
 	}
 
 	public enum SystemLanguage
@@ -73,16 +60,10 @@ namespace UnityEngine
 		Ukrainian, Vietnamese, Unknown, Hungarian = Hugarian
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-
 	public static class Application
 	{
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static int loadedLevel { get; internal set; }
 		public static void LoadLevel(int index) { EngineHost.s_pendingLevel = index; }
 		public static void Quit() { EngineHost.quitRequested = true; }
 		public static void OpenURL(string url)
@@ -98,7 +79,6 @@ namespace UnityEngine
 		public static int height { get; set; } = 1280;
 		public static int sleepTimeout { get; set; } = -2;
 	}
-	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 
 	// Kept in a text file at EngineHost.prefsPath: one "type<TAB>key<TAB>value" line per key (i, f or s; \t \n \\ escaped).
 	public static class PlayerPrefs
@@ -144,17 +124,11 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, 's', value ?? ""); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { string v = Get(key, 'i'); return v != null ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float defaultValue) { string v = Get(key, 'f'); return v != null ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
-		public static bool HasKey(string key) { return Data.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
-		public static void DeleteAll() { Data.Clear(); Save(); }
 		public static void Save()
 		{
 			var lines = new List<string>();
@@ -165,40 +139,21 @@ namespace UnityEngine
 		}
 	}
 
-	public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } public float progress { get { return 1; } } }
+	public class AsyncOperation : YieldInstruction { }
 
 	public static class Resources
 	{
-		public static Object Load(string path) { return null; }
-		public static Object Load(string path, Type systemTypeInstance) { return null; }
 		public static Object LoadAssetAtPath(string assetPath, Type type) { return null; }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
 
-	public sealed class WWWForm
-	{
-		readonly List<string> m_fields = new List<string>();
-		public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
-		public void AddField(string fieldName, string value) { m_fields.Add(Uri.EscapeDataString(fieldName) + "=" + Uri.EscapeDataString(value ?? "")); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString(CultureInfo.InvariantCulture)); }
-		public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", m_fields)); } }
-	}
-
 	// No network here: every request is done at once and failed.
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
-		public WWW(string url) { this.url = url; }
-		public WWW(string url, WWWForm form) : this(url) { }
-		public WWW(string url, byte[] postData) : this(url) { }
+		public WWW(string url) { }
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url) { }
-		public string url { get; }
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1; } }
 		public string error { get { return "no network"; } }
 		public string text { get { return ""; } }
-		public byte[] bytes { get { return new byte[0]; } }
-		public Dictionary<string, string> responseHeaders { get { return new Dictionary<string, string>(); } }
-		public void Dispose() { }
 	}
 
 	public static class Social
@@ -210,7 +165,7 @@ namespace UnityEngine
 	}
 
 	// No Java here: a result is what the host set with EngineHost.SetJavaResult(className, method, value), handed out once.
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		readonly string m_class;
 		public AndroidJavaObject(string className, params object[] args) { m_class = className; }
@@ -222,13 +177,9 @@ namespace UnityEngine
 			if (typeof(T) == typeof(string)) return (T)(object)(v ?? "");
 			return v == null ? default(T) : (T)Convert.ChangeType(v, typeof(T), CultureInfo.InvariantCulture);
 		}
-		public void Call(string methodName, params object[] args) { Result<string>(methodName); }
-		public T Call<T>(string methodName, params object[] args) { return Result<T>(methodName); }
 		public void CallStatic(string methodName, params object[] args) { Result<string>(methodName); }
 		public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(methodName); }
-		public void Dispose() { }
 	}
-	public class AndroidJavaClass : AndroidJavaObject { public AndroidJavaClass(string className) : base(className) { } }
 }
 
 namespace UnityEngine.SocialPlatforms
@@ -236,8 +187,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		void Authenticate(Action<bool> callback);
-		bool authenticated { get; }
-		string userName { get; }
 	}
 
 	public interface ISocialPlatform
@@ -250,13 +199,11 @@ namespace UnityEngine.SocialPlatforms
 	// A local user that authenticates through the active platform (false when there is none).
 	public class LocalUser : ILocalUser
 	{
-		public bool authenticated { get; private set; }
-		public string userName { get; set; } = "";
 		public void Authenticate(Action<bool> callback)
 		{
 			ISocialPlatform p = Social.Active;
-			if (p == null) { authenticated = false; if (callback != null) callback(false); return; }
-			p.Authenticate(this, ok => { authenticated = ok; if (callback != null) callback(ok); });
+			if (p == null) { if (callback != null) callback(false); return; }
+			p.Authenticate(this, ok => { if (callback != null) callback(ok); });
 		}
 	}
 }
