@@ -45,10 +45,9 @@ public static partial class GameScene
 		EngineHost.clips["CharacterWalkIn"] = (t, time) => { if (time < 1f) t.localPosition = CharacterManager.Instance.startPos; };
 		EngineHost.clips["FeverClick"] = (t, time) => t.localPosition = new Vector3(time % 0.5f < 0.25f ? -0.1f : -0.09f, 0f, 0f);
 		EngineHost.BeginScene();
-		List<Component> roots = new List<Component>();
 
 		// cameras: the game camera follows the dig, the UI camera holds the touch sensor
-		CameraManager cameraManager = Manager<CameraManager>("CameraManager", null, roots);
+		CameraManager cameraManager = Manager<CameraManager>("CameraManager", null);
 		cameraManager.transform.localPosition = new Vector3(0f, -5.1f, 0f);
 		cameraManager.digStart = new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(1f, 0f));
 		GameObject mainCamera = Obj("MainCamera", cameraManager.transform);
@@ -60,16 +59,16 @@ public static partial class GameScene
 		uiCamera = uiCam.AddComponent<Camera>();
 		uiCam.AddComponent<UI2DTouchSensor>().layerMaskArr = new int[0];
 
-		Manager<AudioManager>("AudioManager", null, roots);
-		Manager<ThemeManager>("ThemeManager", null, roots);
-		Manager<Tutorial>("Tutorial", null, roots);
-		Manager<LanguageSetter>("LanguageSetter", null, roots);
-		Manager<SettingsManager>("SettingsManager", null, roots);
-		Manager<ReviewManager>("ReviewManager", null, roots);
-		Manager<GoogleAnalyticsV3>("GoogleAnalytics", null, roots);
-		Manager<Princess>("princess", null, roots).gameObject.SetActive(false);
-		Manager<PrincessAnimation>("princess", null, roots);
-		Manager<EffectManager>("EffectManager", null, roots);
+		Manager<AudioManager>("AudioManager", null);
+		Manager<ThemeManager>("ThemeManager", null);
+		Manager<Tutorial>("Tutorial", null);
+		Manager<LanguageSetter>("LanguageSetter", null);
+		Manager<SettingsManager>("SettingsManager", null);
+		Manager<ReviewManager>("ReviewManager", null);
+		Manager<GoogleAnalyticsV3>("GoogleAnalytics", null);
+		Manager<Princess>("princess", null).gameObject.SetActive(false);
+		Manager<PrincessAnimation>("princess", null);
+		Manager<EffectManager>("EffectManager", null);
 
 		// pools and their prefabs
 		GameObject bonus = Prefab<BonusObject>("Bonus", -1f);
@@ -79,21 +78,21 @@ public static partial class GameScene
 		box.transform.localPosition = new Vector3(0f, 0f, -0.1f);	// the box in front of the coins it spills, so taps reach it
 		box.cachedBonusObject = bonusObject;
 		bonusObject.baseColor = Color.white;
-		Manager<BonusManager>("BonusManager", null, roots).bonusGameObject = bonus;
-		Manager<HurdleManager>("HurdleManager", null, roots).hurdleGameObject = Prefab<HurdleObject>("Hurdle", -1f);
-		Manager<CoinManager>("CoinManager", null, roots).coinGameObject = Prefab<CoinObject>("Coin", -2f);
-		Manager<CrystalManager>("CrystalManager", null, roots).crystalGameObject = Prefab<CoinObject>("Crystal", -2f);
+		Manager<BonusManager>("BonusManager", null).bonusGameObject = bonus;
+		Manager<HurdleManager>("HurdleManager", null).hurdleGameObject = Prefab<HurdleObject>("Hurdle", -1f);
+		Manager<CoinManager>("CoinManager", null).coinGameObject = Prefab<CoinObject>("Coin", -2f);
+		Manager<CrystalManager>("CrystalManager", null).crystalGameObject = Prefab<CoinObject>("Crystal", -2f);
 		((CoinObject)Prefabs["Crystal"]).isCrystal = true;
-		BlockManager blocks = Manager<BlockManager>("BlockManager", null, roots);
+		BlockManager blocks = Manager<BlockManager>("BlockManager", null);
 		blocks.blockGameObject = Prefab<BlockObject>("Block", 0f);
 		Prefabs["Block"].gameObject.AddComponent<UIButtonForBreakHurdle>().cachedBlockObject = (BlockObject)Prefabs["Block"];
 		blocks.marginX = blocks.marginY = 0.768f;
 		blocks.blockStartX = -2.304f;
-		GroundBlockManager ground = Manager<GroundBlockManager>("GroundBlockManager", null, roots);
+		GroundBlockManager ground = Manager<GroundBlockManager>("GroundBlockManager", null);
 		ground.blockGroundGameObject = Prefab<BackgroundObject>("Ground", 1f);
-		BackBlockManager back = Manager<BackBlockManager>("BackBlockManager", null, roots);
+		BackBlockManager back = Manager<BackBlockManager>("BackBlockManager", null);
 		back.blockBackGameObject = Prefab<BackgroundObject>("Back", 2f);
-		SideBlockManager side = Manager<SideBlockManager>("SideBlockManager", null, roots);
+		SideBlockManager side = Manager<SideBlockManager>("SideBlockManager", null);
 		side.blockWallGameObject = Prefab<BackgroundObject>("Side", 1f);
 		ground.marginX = back.marginX = ground.marginY = back.marginY = 0.768f;
 		ground.blockStartX = back.blockStartX = -2.304f;
@@ -101,14 +100,14 @@ public static partial class GameScene
 		back.blockStartY = -5.5f;
 		side.marginY = 0.64f;	// walls add a row every fifth line: six wall rows per five block rows
 
-		HouseManager houses = Manager<HouseManager>("HouseManager", null, roots);
+		HouseManager houses = Manager<HouseManager>("HouseManager", null);
 		houses.house1 = House(1);
 		houses.house2 = House(2);
 		houses.house3 = House(3);
 		houses.house4 = House(4);
 
 		// the three dwarves: shovel, axe and pickax
-		CharacterManager characters = Manager<CharacterManager>("CharacterManager", null, roots);
+		CharacterManager characters = Manager<CharacterManager>("CharacterManager", null);
 		characters.transform.localPosition = characters.startPos;
 		characters.characters = new CharacterObject[3];
 		for (int i = 0; i < 3; i++)
@@ -119,7 +118,6 @@ public static partial class GameScene
 			character.info.type = (CharacterInfo.EquipmentType)i;
 			dwarf.AddComponent<CharacterAnimation>();
 			characters.characters[i] = character;
-			roots.Add(character);
 		}
 		// the snake path: turn after the row's last column (GAPS §5), one block a step, one row a Down
 		characters.minX = characters.startPos.x - 3 * 0.768f;
@@ -132,12 +130,12 @@ public static partial class GameScene
 		// the UI, carried by the UI camera
 		Transform ui = Obj("UI", uiCam.transform).transform;
 		ui.localPosition = new Vector3(0f, 0f, 10f);
-		Pages(ui, roots);
-		IngameUIManager manager = Manager<IngameUIManager>("IngameUIManager", ui, roots);
+		Pages(ui);
+		IngameUIManager manager = Manager<IngameUIManager>("IngameUIManager", ui);
 		Transform center = Obj("Center", manager.transform).transform;
-		Named(m_named["reviewUI"]).transform.parent = center;
+		m_named["reviewUI"].transform.parent = center;
 		m_named["reviewUI"].name = "ReviewUI";
-		SceneReferences(manager, Manager<GameManager>("GameManager", null, roots));
+		SceneReferences(manager, Manager<GameManager>("GameManager", null));
 		foreach (GameObject go in EngineHost.sceneObjects)
 			foreach (MonoBehaviour component in go.GetComponents<MonoBehaviour>())
 				if (component.GetType().Assembly == typeof(GameManager).Assembly)
@@ -148,12 +146,11 @@ public static partial class GameScene
 
 	static Dictionary<string, Component> Prefabs = new Dictionary<string, Component>();
 
-	static T Manager<T>(string name, Transform parent, List<Component> roots) where T : Component
+	static T Manager<T>(string name, Transform parent) where T : Component
 	{
 		GameObject go = m_named.ContainsKey(name) ? m_named[name] : Named(Visual(name, parent, false));
 		T component = go.GetComponent<T>() ?? go.AddComponent<T>();
 		Singleton(component);
-		roots.Add(component);
 		return component;
 	}
 

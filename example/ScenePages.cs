@@ -30,7 +30,7 @@ public static partial class GameScene
 		button.eventMethodName = method;
 	}
 
-	static void Pages(Transform ui, List<Component> roots)
+	static void Pages(Transform ui)
 	{
 		GameObject manager = Named(Visual("IngameUIManager", ui, false));
 		Transform home = Page("Home", ui).transform;
@@ -41,54 +41,49 @@ public static partial class GameScene
 		MainScreenBg bg = Visual("MainScreenBg", main, false).AddComponent<MainScreenBg>();
 		Visual("Sky", bg.transform, false);
 		Visual("Environments", bg.transform, false);
-		roots.Add(bg);
 		UIButtonForGameStart start = Button<UIButtonForGameStart>("StartButton", main, false);
 		start.mainScreen = main;
-		roots.Add(start);
 		UISplash splash = Visual("Splash", ui, false).AddComponent<UISplash>();
 		splash.audioSource = splash.gameObject.AddComponent<AudioSource>();
 		splash.spriteRenderer = splash.GetComponent<SpriteRenderer>();
-		roots.Add(splash);
 
 		// home screen buttons
-		roots.Add(Button<UIButtonForStartDig>("digSign", home));
+		Button<UIButtonForStartDig>("digSign", home);
 		GameObject fever = Page("UIFever", home, false);
-		roots.Add(Button<UIButtonForFeverMode>("feverButton", fever.transform));
+		Button<UIButtonForFeverMode>("feverButton", fever.transform);
 		Page("genieHand", fever.transform, false);
 		m_named["parentObject"] = fever;
-		roots.Add(Button<UIButtonForUpgrade>("UpgradeButton", home));
-		roots.Add(Button<UIButtonForQuickUpgrade>("quickButton", home));
-		roots.Add(Button<UIButtonForBuildHouse>("BuildHouse", home));
-		roots.Add(Button<UIButtonForStageMenu>("stageButton", home));
-		roots.Add(Button<UIButtonForSettings>("settingsButton", home));
-		roots.Add(Button<UIButtonForOpenShop>("shopButton", home));
-		roots.Add(Button<UIButtonForAchievement>("achievementButton", home));
-		roots.Add(Button<UIButtonForPause>("pauseButton", home, false));
-		roots.Add(Button<BonusCoinStore>("bonusCoinUI", home));
-		roots.Add(Button<UIButtonForStageReset>("StageReset", home));
+		Button<UIButtonForUpgrade>("UpgradeButton", home);
+		Button<UIButtonForQuickUpgrade>("quickButton", home);
+		Button<UIButtonForBuildHouse>("BuildHouse", home);
+		Button<UIButtonForStageMenu>("stageButton", home);
+		Button<UIButtonForSettings>("settingsButton", home);
+		Button<UIButtonForOpenShop>("shopButton", home);
+		Button<UIButtonForAchievement>("achievementButton", home);
+		Button<UIButtonForPause>("pauseButton", home, false);
+		Button<BonusCoinStore>("bonusCoinUI", home);
+		Button<UIButtonForStageReset>("StageReset", home);
 		for (int i = 0; i < 3; i++)
 		{
 			UIButtonForItemInfo item = Button<UIButtonForItemInfo>("Items" + i, home, false);
 			item.itemId = i;
-			roots.Add(item);
 		}
 		m_named["itemHelmet"] = m_named["Items0"];
 		m_named["itemGenie"] = m_named["Items1"];
 		m_named["itemBoots"] = m_named["Items2"];
 
 		// tutorial pages: each info page carries its close button
-		roots.Add(Button<UIButtonForOKButton>("okButton", home, false));
-		roots.Add(Button<UIButtonForOKButton>("staminaOKButton", home, false));
-		roots.Add(Button<UIButtonForOKButton>("quickOKButton", home, false));
-		roots.Add(Button<UIButtonForOKButton>("itemOKButton", home, false));
-		roots.Add(Button<UIButtonForCloseInfo>("CloseChangeInfo", Page("changeInfo", home).transform));
-		roots.Add(Button<UIButtonForCloseHurdleInfo>("CloseHurdleInfo", Page("hurdleInfo", home).transform));
+		Button<UIButtonForOKButton>("okButton", home, false);
+		Button<UIButtonForOKButton>("staminaOKButton", home, false);
+		Button<UIButtonForOKButton>("quickOKButton", home, false);
+		Button<UIButtonForOKButton>("itemOKButton", home, false);
+		Button<UIButtonForCloseInfo>("CloseChangeInfo", Page("changeInfo", home).transform);
+		Button<UIButtonForCloseHurdleInfo>("CloseHurdleInfo", Page("hurdleInfo", home).transform);
 		UIButtonForCloseUpgradeInfo closeUpgradeInfo = Button<UIButtonForCloseUpgradeInfo>("CloseUpgradeInfo", Page("upgradeInfo", home).transform);
 		closeUpgradeInfo.upgradeInfo = m_named["upgradeInfo"].transform;
-		roots.Add(closeUpgradeInfo);
-		roots.Add(Button<UIButtonForCloseHouseInfo>("CloseHouseInfo", Page("houseInfo", home).transform));
-		roots.Add(Button<UIButtonForCloseBonusInfo>("CloseBonusInfo", Page("bonusInfo", home).transform));
-		roots.Add(Button<UIButtonCloseRewardInfoButton>("CloseRewardInfo", Page("rewardInfo", home).transform));
+		Button<UIButtonForCloseHouseInfo>("CloseHouseInfo", Page("houseInfo", home).transform);
+		Button<UIButtonForCloseBonusInfo>("CloseBonusInfo", Page("bonusInfo", home).transform);
+		Button<UIButtonCloseRewardInfoButton>("CloseRewardInfo", Page("rewardInfo", home).transform);
 		foreach (string hidden in new[] { "feverText", "feverExpText", "staminaText", "quickText", "itemText", "goodLuckText",
 			"letsDigText", "coinPointer", "feverPointer", "hurdlePointer", "upgradePointer", "buildPointer", "digPointer",
 			"upgradeClosePointer", "bonusPointer", "tutorialHelmet", "character", "tutorialMask", "welcomeText", "mask" })
@@ -97,62 +92,57 @@ public static partial class GameScene
 
 		// pages opened from home
 		Transform tip = Page("tipInfo", ui).transform;
-		roots.Add(Button<UIButtonCloseTipButton>("CloseTip", tip));
+		Button<UIButtonCloseTipButton>("CloseTip", tip);
 		Transform quit = Page("quitPopup", ui).transform;
-		roots.Add(Button<UIButtonForQuit>("Quit", quit));
-		roots.Add(Button<UIButtonForCloseQuit>("CloseQuit", quit));
+		Button<UIButtonForQuit>("Quit", quit);
+		Button<UIButtonForCloseQuit>("CloseQuit", quit);
 		Transform settings = Page("settings", ui).transform;
-		roots.Add(Button<UIButtonForCloseSettings>("CloseSettings", settings));
-		roots.Add(Button<UIButtonForSound>("Sound", settings));
-		roots.Add(Button<UIButtonForMusic>("Music", settings));
-		roots.Add(Button<UIButtonForCredit>("Credit", settings));
+		Button<UIButtonForCloseSettings>("CloseSettings", settings);
+		Button<UIButtonForSound>("Sound", settings);
+		Button<UIButtonForMusic>("Music", settings);
+		Button<UIButtonForCredit>("Credit", settings);
 		Sender("Language", settings, manager, "OpenLanguageSetter");
-		roots.Add(Button<UIButtonForCloseCredit>("CloseCredit", Page("creditObject", ui).transform));
+		Button<UIButtonForCloseCredit>("CloseCredit", Page("creditObject", ui).transform);
 		Transform language = Page("languageSetter", ui).transform;
 		for (int i = 0; i < 4; i++)
 		{
 			UIButtonForLanageChange change = Button<UIButtonForLanageChange>("Language" + i, language);
 			change.id = i;
-			roots.Add(change);
 		}
 		foreach (string shopName in new[] { "shopSupportOn", "shopSupportOff" })
 		{
 			Transform shop = Page(shopName, ui).transform;
 			string suffix = shopName == "shopSupportOn" ? "" : "Off";
-			roots.Add(Button<UIButtonForCloseShop>("CloseShop" + suffix, shop));
+			Button<UIButtonForCloseShop>("CloseShop" + suffix, shop);
 			for (int i = 0; i < 5; i++)
 			{
 				UIButtonForPurchase purchase = Button<UIButtonForPurchase>("Purchase" + i + suffix, shop);
 				purchase.Index = i;
-				roots.Add(purchase);
 			}
-			roots.Add(Button<UIButtonForBuyGold>("BuyGold" + suffix, shop));
-			roots.Add(Button<UIButtonForFreeCoins>("FreeCoins" + suffix, shop));
-			roots.Add(Button<UIBUttonForOpenPromotion>("OpenPromotion" + suffix, shop));
+			Button<UIButtonForBuyGold>("BuyGold" + suffix, shop);
+			Button<UIButtonForFreeCoins>("FreeCoins" + suffix, shop);
+			Button<UIBUttonForOpenPromotion>("OpenPromotion" + suffix, shop);
 			Sender("PurchaseWindow" + suffix, shop, manager, "OpenPurchaseWindow");
 		}
 		UIButtonForDoubleCoin doubleCoin = Button<UIButtonForDoubleCoin>("DoubleCoin", m_named["shopSupportOn"].transform);
 		doubleCoin.mask = Visual("DoubleCoinMask", doubleCoin.transform, false);
 		doubleCoin.mask.SetActive(false);
-		roots.Add(doubleCoin);
-		roots.Add(Button<UIButtonForRestoreButton>("restoreButton", m_named["shopSupportOn"].transform));
-		roots.Add(Button<UIButtonForClosePurchase>("ClosePurchase", Page("purchaseWindow", ui).transform));
+		Button<UIButtonForRestoreButton>("restoreButton", m_named["shopSupportOn"].transform);
+		Button<UIButtonForClosePurchase>("ClosePurchase", Page("purchaseWindow", ui).transform);
 		Transform promotion = Page("promotionPage", ui).transform;
 		for (int i = 1; i <= 2; i++)
 		{
 			UIBUttonForPromotionPage page = Button<UIBUttonForPromotionPage>("Promotion" + i, promotion);
 			page.Id = i;
-			roots.Add(page);
 		}
-		roots.Add(Button<UIBUttonForClosePromotion>("ClosePromotion", promotion));
+		Button<UIBUttonForClosePromotion>("ClosePromotion", promotion);
 		Page("thanksCalnotix", promotion, false);
 		Transform saving = Page("savingCoin", ui).transform;
 		UIDisplaySavingCoin display = saving.gameObject.AddComponent<UIDisplaySavingCoin>();
 		Singleton(display);
-		roots.Add(display);
-		roots.Add(Button<UIButtonForCoinCollection>("CoinCollection", saving));
-		roots.Add(Button<UIButtonForSaveCoinUpgrade>("SaveCoinUpgrade", saving));
-		roots.Add(Button<UIButtonForCloseSaveCoin>("CloseSaveCoin", saving));
+		Button<UIButtonForCoinCollection>("CoinCollection", saving);
+		Button<UIButtonForSaveCoinUpgrade>("SaveCoinUpgrade", saving);
+		Button<UIButtonForCloseSaveCoin>("CloseSaveCoin", saving);
 
 		// review: stars choose the reward, then the review page or the other one
 		Transform review = Page("review", ui).transform;
@@ -162,7 +152,6 @@ public static partial class GameScene
 			UIButtonForStarButton star = Button<UIButtonForStarButton>("Star" + i, review);
 			star.Id = i;
 			stars.Add(star);
-			roots.Add(star);
 		}
 		((ReviewManager)m_singletons[typeof(ReviewManager)]).starUIButton = stars.ToArray();
 		GameObject reviewUI = Page("reviewUI", ui);
@@ -170,10 +159,8 @@ public static partial class GameScene
 		Visual("Coin", rewards, false);
 		Visual("CoinText", rewards, true);
 		reviewUI.AddComponent<ReviewUI>();
-		roots.Add(reviewUI.GetComponent<ReviewUI>());
 		GameObject nonReviewUI = Page("nonReviewUI", ui);
 		UIButtonForOpenReviewUI open = Button<UIButtonForOpenReviewUI>("OpenReviewUI", review);
-		roots.Add(open);
 		for (int i = 0; i < 3; i++)
 		{
 			UIButtonForCloseReviewUI close = Button<UIButtonForCloseReviewUI>("CloseReviewUI" + i, (i < 2 ? reviewUI : nonReviewUI).transform);
@@ -181,7 +168,6 @@ public static partial class GameScene
 			close.reviewOn = i < 2;
 			close.reviewUI = reviewUI;
 			close.nonReviewUI = nonReviewUI;
-			roots.Add(close);
 		}
 		open.reviewUI = reviewUI;
 		open.nonReviewUI = nonReviewUI;
@@ -198,9 +184,6 @@ public static partial class GameScene
 		}
 		upgrade.speedUI = Visual("upgradeSpeed", upgrade.transform, false).AddComponent<UIUpgradeSpeed>();
 		Singleton(upgrade.speedUI);
-		roots.Add(upgrade);
-		roots.AddRange(upgrade.contentUI);
-		roots.Add(upgrade.speedUI);
 		for (int i = 0; i < 6; i++)
 		{
 			UIButtonForUpgradeOption option = Button<UIButtonForUpgradeOption>("upgradeOptions" + i, upgrade.transform);
@@ -208,33 +191,28 @@ public static partial class GameScene
 			option.propertyType = i % 2;
 			option.number = i;
 			option.pointer = Page("upgradePointers" + i, upgrade.transform, false).transform;
-			roots.Add(option);
 		}
-		roots.Add(Button<UIButtonForUpgradeChangeSpeed>("ChangeSpeed", upgrade.transform));
-		roots.Add(Button<UIButtonForUpgradeMoveSpeed>("MoveSpeed", upgrade.transform));
-		roots.Add(Button<UIButtonForCloseUpgrade>("closeButton", upgrade.transform, false));
+		Button<UIButtonForUpgradeChangeSpeed>("ChangeSpeed", upgrade.transform);
+		Button<UIButtonForUpgradeMoveSpeed>("MoveSpeed", upgrade.transform);
+		Button<UIButtonForCloseUpgrade>("closeButton", upgrade.transform, false);
 		m_named["upgradeMenuCloseButton"] = m_named["closeButton"];
 
 		UIHouseMenu house = Page("houseMenu", ui).AddComponent<UIHouseMenu>();
 		Singleton(house);
-		roots.Add(house);
-		roots.Add(Button<UIButtonForBuildFloor>("buildButton", house.transform));
-		roots.Add(Button<UIButtonForCloseHouseMenu>("CloseHouseMenu", house.transform));
+		Button<UIButtonForBuildFloor>("buildButton", house.transform);
+		Button<UIButtonForCloseHouseMenu>("CloseHouseMenu", house.transform);
 
 		UIStageMenu stage = Page("stageMenu", ui).AddComponent<UIStageMenu>();
 		Singleton(stage);
-		roots.Add(stage);
 		for (int i = 1; i <= 4; i++)
 		{
 			UIButtonForChangeStage change = Button<UIButtonForChangeStage>("Stage" + i, stage.transform);
 			change.stage = i;
-			roots.Add(change);
 		}
-		roots.Add(Button<UIButtonForCloseStage>("CloseStage", stage.transform));
+		Button<UIButtonForCloseStage>("CloseStage", stage.transform);
 		UIUnlockedScreen unlocked = Page("unlockedScreen", ui, false).AddComponent<UIUnlockedScreen>();
 		Singleton(unlocked);
-		roots.Add(unlocked);
-		roots.Add(Button<UIButtonForEnterStage>("EnterStage", unlocked.transform));
+		Button<UIButtonForEnterStage>("EnterStage", unlocked.transform);
 
 		// one anchored corner, as the UI's corners are
 		UIAnchor anchor = Page("TopRight", ui).AddComponent<UIAnchor>();
