@@ -176,6 +176,7 @@ public class HouseAndStageTests : GameTest
 		Assert.True(UI.itemScreen.gameObject.activeSelf);
 		Assert.Equal("Super Helmet", UI.itemScreen.itemName.text);
 		Assert.Equal(1, Steps("SuperHelmet"));
+		Assert.Contains(GameManager.Instance.googleanalystics.events, e => e.action == "stageUnlockDesert");
 		player.Wait(5f);
 		Assert.True(UI.unlockedScreen.gameObject.activeSelf);
 		Assert.Equal("Stage 2 unlocked! Desert", UI.unlockedScreen.unlockedText.text + " " + UI.unlockedScreen.unlockedThemeText.text);
@@ -207,6 +208,7 @@ public class HouseAndStageTests : GameTest
 		Assert.True(UI.princess.gameObject.activeSelf);
 		player.Wait(4f);
 		Assert.Equal(1, Steps("Princess"));
+		Assert.Contains(GameManager.Instance.googleanalystics.events, e => e.action == "ending");
 		Assert.Equal("Day : 12\nBox : 0\nBlock : 340\nLine : 0\nMonster : 0", UI.endScreenUI.summaryText.text);
 		IngameUIManager ending = UI;
 		player.Wait(20.1f);
