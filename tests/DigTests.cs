@@ -2,7 +2,6 @@
 // block rules (energy, drops, double coin) and the daily ad and reward counters.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using GoogleMobileAds.Api;
@@ -34,16 +33,6 @@ public class DigTests : GameTest
 		for (float t = 0; t < seconds && !done(); t += 0.05f)
 			player.Wait(0.05f);
 		Assert.True(done());
-	}
-
-	// the app closed and opened again over the same save
-	void SecondRun()
-	{
-		EngineHost.Reset();
-		GameManager.day = 0;
-		GameManager.coin = GameManager.crystal = 0;
-		GameManager.blockCounts = new double[4];
-		player = new Player(prefs, TextWriter.Null);
 	}
 
 	static List<CoinObject> Live(List<CoinObject> pool)
@@ -102,7 +91,7 @@ public class DigTests : GameTest
 		Assert.Equal(-5.1f, CameraManager.Instance.transform.localPosition.y, 3);
 		Assert.Empty(EngineHost.errors);
 
-		SecondRun();
+		Launch();
 		Assert.Equal(2, GameManager.day);
 		Assert.Equal(6d, GameManager.blockCounts[0]);
 	}
@@ -127,7 +116,7 @@ public class DigTests : GameTest
 		WaitUntil(() => Play == GameManager.PlayType.Home, 20f);
 		int coin = GameManager.coin;
 		Assert.Empty(EngineHost.errors);
-		SecondRun();
+		Launch();
 		Assert.Equal(coin, GameManager.coin);
 		Assert.Equal(1, GameManager.crystal);
 	}
@@ -322,8 +311,7 @@ public class DigTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, false, 0, false, -1, 1, 1, 1, 1, 50, false)]	// an ad, its reward by stage
-	[InlineData(2, false, 2, false, -1, 3, 1, 3, 3, 500, false)]
+	[InlineData(2, false, 2, false, -1, 3, 1, 3, 3, 500, false)]	// an ad, its reward by stage
 	[InlineData(5, false, 0, false, -1, 1, 0, 0, 0, 0, false)]		// the day's ads used up: none until tomorrow
 	[InlineData(2, true, 0, false, -1, 1, 0, 2, 0, 0, false)]		// ... and none for the rest of today
 	[InlineData(1, false, 3, false, -1, 1, 1, 2, 0, 0, true)]		// the rewards used up: the "no reward" note

@@ -19,7 +19,14 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
+		Launch();
+	}
+
+	// a launch of the game (a new process: statics at their first values) over the test's PlayerPrefs file
+	protected void Launch(SystemLanguage system = SystemLanguage.English)
+	{
 		EngineHost.Reset();
+		Application.systemLanguage = system;
 		foreach (var first in FirstValues)
 			first.Key.SetValue(null, Copy(first.Value));
 		UnityEngine.Random.seed = 7;

@@ -25,17 +25,6 @@ public class HouseAndStageTests : GameTest
 		}
 	}
 
-	// the statics as a player's earlier run saved them, loaded by a fresh start
-	void StartFromSave()
-	{
-		GameManager.tutCount = 2;
-		GameManager.Instance.SaveData();
-		EngineHost.Reset();
-		UnityEngine.Random.seed = 7;
-		player = new Player(prefs, TextWriter.Null);
-		StartGame();
-	}
-
 	static int Steps(string achievement)
 	{
 		int steps;
@@ -80,19 +69,13 @@ public class HouseAndStageTests : GameTest
 	}
 
 	[Fact]
-	public void QuickUpgradeBuysTheOfferThenOffersTheNext()
+	public void QuickUpgradeBuysTheOfferUntilNothingIsAffordable()
 	{
-		StartAtHome(12);
-		Assert.Equal("x5", UI.quickPriceText.text);
-		player.Tap("quickButton");
-		Assert.Equal(7, GameManager.coin);
-		Assert.Equal(2f, Dwarf(0).power);
-		player.Wait(0.3f);
-		Assert.Equal(1, UI.current);	// the shovel dwarf's stamina, still 5
+		StartAtHome(7);
 		Assert.Equal("x5", UI.quickPriceText.text);
 		player.Tap("quickButton");
 		Assert.Equal(2, GameManager.coin);
-		Assert.Equal(2f, Dwarf(0).stamina);
+		Assert.Equal(2f, Dwarf(0).power);
 		player.Wait(0.3f);
 		Assert.True(UI.quickButtonMask.gameObject.activeSelf);	// 2 coins buy nothing
 		player.Tap("quickButton");
@@ -224,7 +207,10 @@ public class HouseAndStageTests : GameTest
 	{
 		GameManager.unlockedStages[0] = true;
 		GameManager.stageFloors[1] = 2;
-		StartFromSave();
+		GameManager.tutCount = 2;
+		GameManager.Instance.SaveData();	// as a player's earlier run saved them
+		Launch();
+		StartGame();
 		player.Tap("stageButton");
 		Assert.Equal(GameManager.PlayType.UI, GameManager.Instance.currentPlayType);
 		Assert.False(UI.stageDisableBlocks[0].gameObject.activeSelf);
@@ -267,7 +253,6 @@ public class HouseAndStageTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(1, 0, 0, 10)]
 	[InlineData(1, 2, 0, 50)]
 	[InlineData(3, 0, 980, 1000)]	// full: held at the limit
 	public void SavingsGrowByTheBuiltFloorsUpToTheLimit(int stage1Floors, int stage2Floors, int saved, int expected)

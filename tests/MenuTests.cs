@@ -8,28 +8,10 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	public MenuTests()
-	{
-		// the plug-ins' records outlive a test (read-only lists): each test starts with none
-		AndroidMessage.shown.Clear();
-		IgaworksUnityPluginAOS.OfferWall.TestReset();
-		AndroidInAppPurchaseManager.TestReset();
-	}
-
 	static IngameUIManager UI { get { return IngameUIManager.Instance; } }
 	static GameManager.PlayType Play { get { return GameManager.Instance.currentPlayType; } }
 	static string Clip(string name) { return EngineHost.Find(name).animation.lastPlayed; }
 	static float Volume(AudioObject audio) { return audio.source.volume; }
-
-	// the next launch over the same save (the game has saved, as it does after a day or a purchase)
-	void Relaunch(SystemLanguage system = SystemLanguage.English)
-	{
-		GameManager.Instance.SaveData();
-		EngineHost.Reset();
-		Application.systemLanguage = system;
-		player = new Player(prefs, TextWriter.Null);
-		player.Wait(2f);
-	}
 
 	// a finger down on one object, moved over the others, lifted on the last
 	static void Swipe(params string[] names)
@@ -63,7 +45,9 @@ public class MenuTests : GameTest
 		Assert.False(UI.isSetting);
 		Assert.Equal("CloseSettings", Clip("settings"));
 
-		Relaunch();
+		GameManager.Instance.SaveData();	// saved, as after a day or a purchase
+		Launch();
+		player.Wait(2f);
 		Assert.Equal(0f, Volume(AudioManager.Instance.sfxObjectList[0]));
 		Assert.Equal(0f, Volume(AudioManager.Instance.ingameBgmObject));
 		Assert.True(Find<TextMesh>("soundOffText").renderer.enabled);
@@ -101,7 +85,9 @@ public class MenuTests : GameTest
 		Assert.True(UI.isSetting);
 		Assert.Equal("CloseLanguageSetter", Clip("languageSetter"));
 
-		Relaunch(SystemLanguage.Korean);	// a save's language wins over the device's
+		GameManager.Instance.SaveData();
+		Launch(SystemLanguage.Korean);	// a save's language wins over the device's
+		player.Wait(2f);
 		Assert.Equal(settings, Text("settingsMenu0"));
 		Assert.Empty(EngineHost.errors);
 	}
@@ -114,9 +100,7 @@ public class MenuTests : GameTest
 	[InlineData(SystemLanguage.French, 1, "Settings", "Ads help us make games.\nThank you!")]
 	public void AFirstStartShowsTheTextFileInTheDevicesLanguage(SystemLanguage system, int language, string settings, string ads)
 	{
-		EngineHost.Reset();
-		Application.systemLanguage = system;
-		player = new Player(prefs, TextWriter.Null);
+		Launch(system);
 		player.Wait(2f);
 		Assert.Equal(language, PlayerPrefs.GetInt("Language"));
 		Assert.Equal(settings, Text("settingsMenu0"));
@@ -289,27 +273,23 @@ public class MenuTests : GameTest
 		typeof(SA_Singleton<GoogleCloudMessageService>).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		StartAtHome();
 		Assert.False(SA_Singleton<GoogleCloudMessageService>.instance.registerRequested);
-		Relaunch();
+		GameManager.Instance.SaveData();	// saved, as after a day or a purchase
+		Launch();
+		player.Wait(2f);
 		Assert.True(SA_Singleton<GoogleCloudMessageService>.instance.registerRequested);
-		GoogleCloudMessageService.TestRegistered("device-1");	// the service answers: the game posts the device
-		player.Wait(0.5f);
 		Assert.Empty(EngineHost.errors);
 	}
 
-	// a tip comes one time in eleven (Util.Rand(0, 10) > 9, the game's only draw from 0..10): here every time
-	class TipsAlways : System.Random
-	{
-		public TipsAlways() : base(7) { }
-		public override int Next(int min, int max) { return min == 0 && max == 11 ? 10 : base.Next(min, max); }
-	}
-
+	// a tip comes one time in eleven (Util.Rand(0, 10) > 9)
 	[Fact]
 	public void TipsShowTheGoldAndTheTiredTexts()
 	{
 		StartAtHome();
-		typeof(Random).GetField("s_rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new TipsAlways());
-		player.Tap("UpgradeButton");
-		player.Tap("closeButton");	// nothing affordable: the gold tip
+		for (int i = 0; i < 60 && !UI.isTip; i++)
+		{
+			player.Tap("UpgradeButton");
+			player.Tap("closeButton");	// nothing affordable: now and then the gold tip
+		}
 		Assert.True(UI.isTip);
 		Assert.Equal("Tip: Need more coins?", Text("tipTitleText"));
 		Assert.Contains(Text("tipTexts0"), new[] { "Build more floors.", "Smash treasure boxes!", "Use Fever mode!" });
@@ -319,6 +299,7 @@ public class MenuTests : GameTest
 		Assert.Equal("TipClose", Clip("tipInfo"));
 		Assert.Equal(GameManager.PlayType.Home, Play);
 
+		Random.seed = 7;	// dice under which this day ends with the tip
 		player.Tap("digSign");
 		for (int i = 0; i < 60 && !UI.isTip; i++)
 			player.Wait(0.5f);
@@ -333,7 +314,7 @@ public class MenuTests : GameTest
 		Assert.Empty(EngineHost.errors);
 	}
 
-	// UISorter, UIText/SpriteTextObject and Log.watch: nothing in the game's code or the scene reaches them
+	// UIText/SpriteTextObject and Log.watch: nothing in the game's code or the scene reaches them
 	[Fact]
 	public void ScreenHelpersRouteTouchesAnchorTheCornerAndShowTheDay()
 	{

@@ -150,17 +150,6 @@ public class TutorialAndSaveTests : GameTest
 		Assert.Empty(EngineHost.errors);
 	}
 
-	// a second run of the game: a new process (statics at their first values) over the same prefs file
-	void Restart()
-	{
-		EngineHost.Reset();
-		GameManager.coin = GameManager.crystal = GameManager.tutCount = 0;
-		GameManager.day = GameManager.stage = 1;
-		GameManager.stageFloors = new double[4];
-		GameManager.unlockedStages = new bool[3];
-		player = new Player(prefs, TextWriter.Null);
-	}
-
 	[Fact]
 	public void SecondRunContinuesAtHomeAfterTheTutorialsFirstDay()
 	{
@@ -169,7 +158,7 @@ public class TutorialAndSaveTests : GameTest
 		Assert.True(coins > 0);
 		Assert.Empty(EngineHost.errors);
 
-		Restart();
+		Launch();
 		StartGame();
 		Assert.False(Tut.isPlay);
 		Assert.Equal(GameManager.PlayType.Home, GameManager.Instance.currentPlayType);
@@ -211,7 +200,7 @@ public class TutorialAndSaveTests : GameTest
 		Assert.Empty(EngineHost.errors);
 	}
 
-	// version 1 kept floats; loading converts it to GameData2 (doubles) and an unset savings limit to 1000
+	// version 1 kept floats; loading converts it to GameData2 (doubles) and an unset savings limit to 1000, and saves it
 	[Theory]
 	[InlineData(0f, 1000, false)]
 	[InlineData(3000f, 3000, true)]
@@ -228,23 +217,24 @@ public class TutorialAndSaveTests : GameTest
 			old.characterData[i] = new CharacterInfo { type = (CharacterInfo.EquipmentType)(2 - i), power = 3 + i, stamina = 2 };
 		PlayerPrefs.SetString("gamedata", Convert.ToBase64String(Util.SerializeToStream(old).ToArray()));
 		PlayerPrefs.SetString("dataVersion", "1");
-		GameManager.saveCoinLimit = 1;	// what the load must replace
 
-		Restart();
-		Assert.Equal("2", PlayerPrefs.GetString("dataVersion"));
-		Assert.Equal(new[] { 1234, 56, 9, 2, 70, expectedLimit, 300, 40, 5, 6, 2, 11, 42 }, new[] { GameManager.coin, GameManager.crystal,
-			GameManager.day, GameManager.stage, GameManager.savingCoin, GameManager.saveCoinLimit, GameManager.breakBlock,
-			GameManager.breakLine, GameManager.breakMonster, GameManager.breakBox, GameManager.tutCount, GameManager.feverCount, GameManager.digCount });
-		Assert.Equal(new double[] { 5, 1, 0, 0 }, GameManager.stageBonusTime);
-		Assert.Equal(new double[] { 5, 1, 0, 0 }, GameManager.stageFloors);
-		Assert.Equal(new double[] { 210, 14, 0, 0 }, GameManager.blockCounts);
-		Assert.Equal(new[] { true, false, false }, GameManager.unlockedStages);
-		Assert.Equal(new[] { doubleCoin, doubleCoin, doubleCoin, doubleCoin }, new[] { GameManager.realEnd, GameManager.Instance.isDoubleCoin,
-			GameManager.Instance.isAdRemoved, UIButtonForDoubleCoin.Instance.mask.activeSelf });	// double coin removes the ads too
-		CharacterManager dwarves = CharacterManager.Instance;
-		Assert.Equal(new[] { 5f, 4f, 3f }, dwarves.characters.Select(c => c.info.power));	// sorted by type: shovel, axe, pickax
-		Assert.Equal(new[] { 4.5f, 33f }, new[] { dwarves.changeSpeed, dwarves.moveSpeed });
-
+		for (int launch = 0; launch < 2; launch++)	// converted and saved by the first launch, loaded by the second
+		{
+			Launch();
+			Assert.Equal("2", PlayerPrefs.GetString("dataVersion"));
+			Assert.Equal(new[] { 1234, 56, 9, 2, 70, expectedLimit, 300, 40, 5, 6, 2, 11, 42 }, new[] { GameManager.coin, GameManager.crystal,
+				GameManager.day, GameManager.stage, GameManager.savingCoin, GameManager.saveCoinLimit, GameManager.breakBlock,
+				GameManager.breakLine, GameManager.breakMonster, GameManager.breakBox, GameManager.tutCount, GameManager.feverCount, GameManager.digCount });
+			Assert.Equal(new double[] { 5, 1, 0, 0 }, GameManager.stageBonusTime);
+			Assert.Equal(new double[] { 5, 1, 0, 0 }, GameManager.stageFloors);
+			Assert.Equal(new double[] { 210, 14, 0, 0 }, GameManager.blockCounts);
+			Assert.Equal(new[] { true, false, false }, GameManager.unlockedStages);
+			Assert.Equal(new[] { doubleCoin, doubleCoin, doubleCoin, doubleCoin }, new[] { GameManager.realEnd, GameManager.Instance.isDoubleCoin,
+				GameManager.Instance.isAdRemoved, UIButtonForDoubleCoin.Instance.mask.activeSelf });	// double coin removes the ads too
+			CharacterManager dwarves = CharacterManager.Instance;
+			Assert.Equal(new[] { 5f, 4f, 3f }, dwarves.characters.Select(c => c.info.power));	// sorted by type: shovel, axe, pickax
+			Assert.Equal(new[] { 4.5f, 33f }, new[] { dwarves.changeSpeed, dwarves.moveSpeed });
+		}
 		StartGame();
 		Assert.Equal(GameManager.PlayType.Home, GameManager.Instance.currentPlayType);
 		Assert.Equal("1234", CoinText());

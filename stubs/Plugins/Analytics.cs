@@ -44,7 +44,7 @@ public static class IgaworksUnityPluginAOS
 	// The offerwall. No offers here: rewards are pending only when a test adds one.
 	public static class OfferWall
 	{
-		static readonly List<OfferwallReward> s_pending = new List<OfferwallReward>();
+		static List<OfferwallReward> s_pending = new List<OfferwallReward>();
 
 		public static void open() { Console.WriteLine("[IGAWorks] offerwall opened: no offers here"); }
 
@@ -59,6 +59,5 @@ public static class IgaworksUnityPluginAOS
 
 		// Test-only.
 		public static void TestAddPendingReward(string name, int quantity) { s_pending.Add(new OfferwallReward { name = name, quantity = quantity }); }
-		public static void TestReset() { s_pending.Clear(); }
 	}
 }

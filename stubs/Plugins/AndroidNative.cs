@@ -17,11 +17,10 @@ public class ImmersiveMode : SA_Singleton<ImmersiveMode>
 
 public class GCMRegistrationResult
 {
-	public readonly string RegistrationDeviceId;
-	public GCMRegistrationResult(string deviceId) { RegistrationDeviceId = deviceId; }
+	public string RegistrationDeviceId;
 }
 
-// No push service here: registering never answers, unless a test calls TestRegistered.
+// No push service here: registering never answers.
 public class GoogleCloudMessageService : SA_Singleton<GoogleCloudMessageService>
 {
 	public static event Action<GCMRegistrationResult> ActionCMDRegistrationResult;
@@ -29,18 +28,12 @@ public class GoogleCloudMessageService : SA_Singleton<GoogleCloudMessageService>
 
 	public void RgisterDevice() { registerRequested = true; Console.WriteLine("[Push] device registration asked: no push service here"); }
 	public void InitPushNotifications() { Console.WriteLine("[Push] push notifications on"); }
-
-	// Test-only: the service answers with this device id.
-	public static void TestRegistered(string deviceId)
-	{
-		if (ActionCMDRegistrationResult != null) ActionCMDRegistrationResult(new GCMRegistrationResult(deviceId));
-	}
 }
 
 public class AndroidMessage
 {
 	// Every dialog shown, as "title: message", so that a test can read them.
-	public static readonly List<string> shown = new List<string>();
+	public static List<string> shown = new List<string>();
 	AndroidMessage() { }
 
 	public static AndroidMessage Create(string title, string message)

@@ -29,8 +29,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 {
 	// Test-only, default off: purchases succeed (the SKU becomes owned); SKUs owned.
 	public static bool testPurchaseSucceeds;
-	public static readonly HashSet<string> testOwned = new HashSet<string>();
-	public static void TestReset() { testPurchaseSucceeds = false; testOwned.Clear(); }
+	public static HashSet<string> testOwned = new HashSet<string>();
 
 	public static event Action<BillingResult> ActionBillingSetupFinished, ActionRetrieveProducsFinished, ActionProductPurchased, ActionProductConsumed;
 

@@ -410,6 +410,7 @@ public class GameManager : MonoBehaviour {
 		
 		PlayerPrefs.SetString("dataVersion", "2");
 		LoadSetting(gameDataObject);
+		SaveData();
 	}
 	
 	public void BuildFloor(int targetFloor) {
