@@ -27,6 +27,7 @@ public class Player
 		switch (words[0])
 		{
 		case "tap": Tap(arg); break;
+		case "swipe": Swipe(arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)); break;
 		case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); break;
 		case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
 		case "push": Push(arg); break;
@@ -56,7 +57,24 @@ public class Player
 		EngineHost.Frame();
 	}
 
-	public static Vector2 ScreenPoint(GameObject target)
+	// A finger down on the first object, moved over the others, lifted on the last, one frame each.
+	public void Swipe(params string[] names)
+	{
+		for (int i = 0; i < names.Length; i++)
+		{
+			GameObject target = EngineHost.Find(names[i]);
+			if (target == null)
+			{
+				m_out.WriteLine("nothing to swipe: " + names[i]);
+				return;
+			}
+			TouchPhase phase = i == 0 ? TouchPhase.Began : i == names.Length - 1 ? TouchPhase.Ended : TouchPhase.Moved;
+			EngineHost.Touch(0, ScreenPoint(target), phase);
+			EngineHost.Frame();
+		}
+	}
+
+	static Vector2 ScreenPoint(GameObject target)
 	{
 		Camera touchCamera = GameScene.uiCamera;
 		return touchCamera.WorldToScreenPoint(target.transform.position);
@@ -88,10 +106,13 @@ public class Player
 		text.AppendLine("coin: " + GameManager.coin + ", crystal: " + GameManager.crystal + ", day: " + GameManager.day
 			+ ", stage: " + GameManager.stage + ", floor: " + GameManager.currentFloor
 			+ ", play: " + (GameManager.Instance == null ? "-" : GameManager.Instance.currentPlayType.ToString()));
+		foreach (GameObject page in GameScene.clipPages)
+			if (page.activeInHierarchy && page.animation.lastPlayed != null)
+				text.AppendLine(page.name + ": " + page.animation.lastPlayed);
 		foreach (GameObject go in EngineHost.sceneObjects)
 		{
 			TextMesh mesh = go.GetComponent<TextMesh>();
-			if (mesh != null && go.activeInHierarchy && !string.IsNullOrEmpty(mesh.text))
+			if (mesh != null && go.activeInHierarchy && mesh.renderer.enabled && !string.IsNullOrEmpty(mesh.text) && GameScene.OnScreen(go.transform))
 				text.AppendLine(go.name + ": " + mesh.text.Replace("\n", " "));
 		}
 		return text.ToString();

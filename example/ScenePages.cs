@@ -2,15 +2,52 @@
 // and the scene values that the code needs (GAPS §5).
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public static partial class GameScene
 {
+	// the pages that their clips open and close: closed until an opening clip plays
+	public static List<GameObject> clipPages;
+	const string ClipPages = "tipInfo quitPopup settings creditObject languageSetter shopSupportOn shopSupportOff purchaseWindow promotionPage "
+		+ "savingCoin review ReviewUI nonReviewUI upgradeMenu houseMenu stageMenu changeInfo hurdleInfo upgradeInfo houseInfo bonusInfo rewardInfo "
+		+ "itemInfos0 itemInfos1 itemInfos2 storyAlpha";
+	// the page that holds each of the language setter's texts (a page's name, then its texts, by name or by field)
+	static readonly string[] TextPages = { "settings settingsMenu", "upgradeMenu upgradeButtons", "stageMenu stageNames", "houseMenu coinBonusLabel",
+		"itemScreen itemCongrats itemHelmetWin itemGenieWin itemBootsWin", "itemInfos0 itemInfoHelmet", "itemInfos1 itemInfoGenie",
+		"itemInfos2 itemInfoBoots", "unlockedScreen enterStageText stage2Unlcoked stage3Unlcoked stage4Unlcoked",
+		"shopSupportOn adsInfoSupportOn restoreText freeGameBtnText", "shopSupportOff adsInfoSupportOff", "digPointer digPointerText",
+		"coinPointer coinSwipeTutorial", "feverText feverPressTutorial", "feverExpText feverModeTutorial feverOKText", "changeInfo typesTutorial",
+		"hurdlePointer tapText", "hurdleInfo hurdleTutorial", "staminaText staminaTutorial staminaOKText", "upgradePointer upgradePointerText",
+		"upgradeInfo upgradeTutorial", "quickText quickUpgradeTutorial quickOKText", "buildPointer buildPointerText", "houseInfo buildTutorial",
+		"bonusInfo bonusCoinTutorial", "itemText itemTutorial itemOKText", "letsDigText endingTutorial1", "goodLuckText endingTutorial",
+		"rewardInfo rewardTitleText rewardItemsText", "tipInfo tipTitleText tipTexts", "storyAlpha storyText", "review review",
+		"ReviewUI reviewUI reviewYesText reviewNoText", "nonReviewUI nonReviewUI", "quitPopup quitTitleText quitText quitYesText quitNoText",
+		"thanksAdsText watchingAdsText watchingRewardText", "thanksCalnotix thanksCalnotixText thanksCalnotixRewardText",
+		"noCoinText noCoinTitleText noCoinThanksText", "savingCoin coinSaveText" };
+
+	// on the screen: no page that holds it is closed
+	public static bool OnScreen(Transform t)
+	{
+		for (; t != null; t = t.parent)
+		{
+			string clip = t.animation.lastPlayed;
+			if (clipPages.Contains(t.gameObject) && (clip == null || clip.Contains("Close") || clip.Contains("Hide")))
+				return false;
+		}
+		return true;
+	}
+
 	static GameObject Page(string name, Transform parent, bool active = true)
 	{
 		GameObject go = Named(Visual(name, parent, name.ToLower().Contains("text")));
 		go.SetActive(active);
 		return go;
+	}
+
+	static TextMesh Label(string name, Transform parent)
+	{
+		return Visual(name, parent, true).GetComponent<TextMesh>();
 	}
 
 	static T Button<T>(string name, Transform parent, bool active = true) where T : UIButton
@@ -33,6 +70,7 @@ public static partial class GameScene
 	static void Pages(Transform ui)
 	{
 		GameObject manager = Named(Visual("IngameUIManager", ui, false));
+		LanguageSetter texts = (LanguageSetter)m_singletons[typeof(LanguageSetter)];
 		Transform home = Page("Home", ui).transform;
 
 		// main screen: random background and the start button
@@ -97,6 +135,10 @@ public static partial class GameScene
 		Button<UIButtonForQuit>("Quit", quit);
 		Button<UIButtonForCloseQuit>("CloseQuit", quit);
 		Transform settings = Page("settings", ui).transform;
+		// one text where the game has one: the page's title and switch labels are the language setter's first five
+		SettingsManager labels = (SettingsManager)m_singletons[typeof(SettingsManager)];
+		texts.settingsMenu = new[] { labels.settingsTitle = Label("settingsTitle", settings), labels.soundOnText = Label("soundOnText", settings),
+			labels.soundOffText = Label("soundOffText", settings), labels.musicOnText = Label("musicOnText", settings), labels.musicOffText = Label("musicOffText", settings) };
 		Button<UIButtonForCloseSettings>("CloseSettings", settings);
 		Button<UIButtonForSound>("Sound", settings);
 		Button<UIButtonForMusic>("Music", settings);
@@ -198,6 +240,7 @@ public static partial class GameScene
 		m_named["upgradeMenuCloseButton"] = m_named["closeButton"];
 
 		UIHouseMenu house = Page("houseMenu", ui).AddComponent<UIHouseMenu>();
+		texts.buildMessage = house.floorText = Label("floorText", house.transform);
 		Singleton(house);
 		Button<UIButtonForBuildFloor>("buildButton", house.transform);
 		Button<UIButtonForCloseHouseMenu>("CloseHouseMenu", house.transform);
@@ -218,7 +261,8 @@ public static partial class GameScene
 		UIAnchor anchor = Page("TopRight", ui).AddComponent<UIAnchor>();
 		anchor.uiCamera = uiCamera;
 		anchor.position = UIAnchor.Position.TopRight;
-		foreach (string hidden in new[] { "blackScreen", "blackScreen2", "blackScreen3", "noCoinText", "thanksAdsText", "rewardCoin", "pauseScreen" })
+		foreach (string hidden in new[] { "blackScreen", "blackScreen2", "blackScreen3", "noCoinText", "thanksAdsText", "rewardCoin", "pauseScreen",
+			"celebrateHouses0", "celebrateHouses1", "celebrateHouses2", "celebrateHouses3", "quickButtonMask" })
 			Page(hidden, ui, false);
 	}
 
@@ -258,6 +302,11 @@ public static partial class GameScene
 			manager.quickInfos[i] = new IngameUIManager.QuickInfo();
 		// the item and unlocked screens show the texts that the language setter fills
 		LanguageSetter texts = (LanguageSetter)m_singletons[typeof(LanguageSetter)];
+		clipPages = ClipPages.Split(' ').Select(EngineHost.Find).ToList();
+		foreach (string[] group in TextPages.Select(g => g.Split(' ')))
+			foreach (Transform text in texts.transform)
+				if (group.Contains(text.name) || group.Contains(text.name.TrimEnd("0123456789".ToCharArray())))
+					text.parent = EngineHost.Find(group[0]).transform;
 		UIItemScreen item = manager.itemScreen;
 		item.gameObject.SetActive(false);	// shown when a stage is finished
 		TextMesh[][] wins = { texts.itemHelmetWin, texts.itemGenieWin, texts.itemBootsWin };

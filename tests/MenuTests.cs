@@ -13,17 +13,6 @@ public class MenuTests : GameTest
 	static string Clip(string name) { return EngineHost.Find(name).animation.lastPlayed; }
 	static float Volume(AudioObject audio) { return audio.source.volume; }
 
-	// a finger down on one object, moved over the others, lifted on the last
-	static void Swipe(params string[] names)
-	{
-		for (int i = 0; i < names.Length; i++)
-		{
-			TouchPhase phase = i == 0 ? TouchPhase.Began : i == names.Length - 1 ? TouchPhase.Ended : TouchPhase.Moved;
-			EngineHost.Touch(0, Player.ScreenPoint(EngineHost.Find(names[i])), phase);
-			EngineHost.Frame();
-		}
-	}
-
 	[Fact]
 	public void SettingsTurnSoundAndMusicOffKeptForTheNextLaunchAndShowTheCredits()
 	{
@@ -64,11 +53,11 @@ public class MenuTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, 1, "Settings", "Quit", "Stages")]
-	[InlineData(1, 2, "설정", "게임 종료", "스테이지")]
-	[InlineData(2, 3, "設定", "終了", "ステージ")]
-	[InlineData(3, 4, "设置", "退出", "关卡")]
-	public void TheLanguagePageSwitchesEveryTextAndTheChoiceIsKept(int button, int language, string settings, string quit, string stages)
+	[InlineData(0, 1, "Settings", "Quit", "Build floor 1?")]
+	[InlineData(1, 2, "설정", "게임 종료", "1층을 지을까요?")]
+	[InlineData(2, 3, "設定", "終了", "1階を建てますか？")]
+	[InlineData(3, 4, "设置", "退出", "要建造第1层吗？")]
+	public void TheLanguagePageSwitchesEveryTextAndTheChoiceIsKept(int button, int language, string settings, string quit, string floor)
 	{
 		StartAtHome();
 		player.Tap("settingsButton");
@@ -79,7 +68,7 @@ public class MenuTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("Sound", 0));
 		player.Tap("Language" + button);
 		Assert.Equal(language, PlayerPrefs.GetInt("Language"));
-		Assert.Equal(new[] { settings, quit, stages }, new[] { Text("settingsMenu0"), Text("quitTitleText"), Text("stageButton") });
+		Assert.Equal(new[] { settings, quit, floor }, new[] { Text("settingsTitle"), Text("quitTitleText"), UIHouseMenu.Instance.floorText.text });
 		player.Key(KeyCode.Escape);
 		Assert.False(UI.isLanguageSetter);
 		Assert.True(UI.isSetting);
@@ -88,7 +77,7 @@ public class MenuTests : GameTest
 		GameManager.Instance.SaveData();
 		Launch(SystemLanguage.Korean);	// a save's language wins over the device's
 		player.Wait(2f);
-		Assert.Equal(settings, Text("settingsMenu0"));
+		Assert.Equal(settings, Text("settingsTitle"));
 		Assert.Empty(EngineHost.errors);
 	}
 
@@ -103,7 +92,7 @@ public class MenuTests : GameTest
 		Launch(system);
 		player.Wait(2f);
 		Assert.Equal(language, PlayerPrefs.GetInt("Language"));
-		Assert.Equal(settings, Text("settingsMenu0"));
+		Assert.Equal(settings, Text("settingsTitle"));
 		Assert.Equal(ads, Text("adsInfoSupportOn"));
 		Assert.Empty(EngineHost.errors);
 	}
@@ -197,7 +186,7 @@ public class MenuTests : GameTest
 		Assert.Equal(1, GameManager.currentFloor);
 		Assert.Equal("ReviewOpen", Clip("review"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Review"));
-		Swipe("Star0", star, star);
+		player.Swipe("Star0", star, star);
 		player.Tap("OpenReviewUI");
 		Assert.Equal("ReviewUIOpen", Clip(page));
 		if (offer != null)
@@ -330,7 +319,7 @@ public class MenuTests : GameTest
 		Assert.False(day.textMesh.GetComponent<UISorter>().enabled);
 
 		player.Tap("settingsButton");
-		Swipe("Language", "Sound");	// pressed on one button, lifted on another: neither acts
+		player.Swipe("Language", "Sound");	// pressed on one button, lifted on another: neither acts
 		Assert.False(UI.isLanguageSetter);
 		Assert.Equal(0, PlayerPrefs.GetInt("Sound", 0));
 		Assert.Equal(-1, Find<UIButton>("Language").touchId);

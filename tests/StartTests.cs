@@ -14,7 +14,7 @@ public class StartTests : GameTest
 		MainScreenBg bg = Find<MainScreenBg>("MainScreenBg");
 		Assert.Contains(bg.cachedSpriteRenderer.sprite, bg.bg);
 		Assert.True(EngineHost.Find("StartButton").activeSelf);
-		Assert.Equal("Settings", Text("settingsMenu0"));
+		Assert.Equal("Settings", Text("settingsTitle"));
 
 		player.Tap("StartButton");
 		player.Wait(3f);
