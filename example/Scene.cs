@@ -82,7 +82,6 @@ public static partial class GameScene
 		Manager<HurdleManager>("HurdleManager", null).hurdleGameObject = Prefab<HurdleObject>("Hurdle", -1f);
 		Manager<CoinManager>("CoinManager", null).coinGameObject = Prefab<CoinObject>("Coin", -2f);
 		Manager<CrystalManager>("CrystalManager", null).crystalGameObject = Prefab<CoinObject>("Crystal", -2f);
-		((CoinObject)Prefabs["Crystal"]).isCrystal = true;
 		BlockManager blocks = Manager<BlockManager>("BlockManager", null);
 		blocks.blockGameObject = Prefab<BlockObject>("Block", 0f);
 		Prefabs["Block"].gameObject.AddComponent<UIButtonForBreakHurdle>().cachedBlockObject = (BlockObject)Prefabs["Block"];

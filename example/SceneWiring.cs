@@ -38,11 +38,6 @@ public static partial class GameScene
 		return go;
 	}
 
-	static T Add<T>(string name, Transform parent) where T : Component
-	{
-		return (T)Add(typeof(T), name, parent);
-	}
-
 	static Component Add(Type type, string name, Transform parent)
 	{
 		bool isText = type == typeof(TextMesh) || (type == typeof(ObjectBase) && name.ToLower().Contains("text"));

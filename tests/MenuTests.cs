@@ -197,6 +197,12 @@ public class MenuTests : GameTest
 		Assert.Equal(new[] { "market://details?id=com.calnotix.spaceshipv" }, EngineHost.openedUrls);
 		Assert.False(UI.isPromotion);
 		Assert.Equal(GameManager.PlayType.Home, Play);
+		player.Tap("shopButton");
+		player.Tap("OpenPromotion");
+		player.Wait(1f);	// the shop's closing Invoke is due before the promotion's own wait
+		Assert.Equal(GameManager.PlayType.UI, Play);
+		player.Key(KeyCode.Escape);
+		Assert.False(UI.isQuit);
 		Assert.Empty(EngineHost.errors);
 	}
 

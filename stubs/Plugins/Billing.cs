@@ -12,7 +12,7 @@ public class GooglePurchaseTemplate
 
 public class BillingResult
 {
-	public const int OK = 0, BILLING_UNAVAILABLE = 3, ITEM_ALREADY_OWNED = 7, ITEM_NOT_OWNED = 8;
+	public const int OK = 0, BILLING_UNAVAILABLE = 3;
 	public readonly int response;
 	public readonly string message;
 	public readonly GooglePurchaseTemplate purchase;
@@ -55,8 +55,6 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 		BillingResult r;
 		if (!testPurchaseSucceeds)
 			r = new BillingResult(BillingResult.BILLING_UNAVAILABLE, "Billing unavailable", new GooglePurchaseTemplate(sku));
-		else if (testOwned.Contains(sku))
-			r = new BillingResult(BillingResult.ITEM_ALREADY_OWNED, "Item already owned", new GooglePurchaseTemplate(sku));
 		else {
 			testOwned.Add(sku);
 			r = new BillingResult(BillingResult.OK, "OK", new GooglePurchaseTemplate(sku));
@@ -70,8 +68,6 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 		BillingResult r;
 		if (testOwned.Remove(sku))
 			r = new BillingResult(BillingResult.OK, "OK", new GooglePurchaseTemplate(sku));
-		else if (testPurchaseSucceeds)
-			r = new BillingResult(BillingResult.ITEM_NOT_OWNED, "Item not owned", new GooglePurchaseTemplate(sku));
 		else
 			r = new BillingResult(BillingResult.BILLING_UNAVAILABLE, "Billing unavailable", new GooglePurchaseTemplate(sku));
 		Console.WriteLine("[Billing] consume " + sku + ": " + (r.isSuccess ? "consumed (test)" : r.message));

@@ -37,9 +37,8 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public float length;
 		public AudioClip() : this("AudioClip") { }
-		public AudioClip(string name, float length = 0) { this.name = name; this.length = length; }
+		public AudioClip(string name) { this.name = name; }
 	}
 
 	public class AnimationClip : Object
@@ -69,7 +68,7 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
 	public class MeshRenderer : Renderer { }
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum FontStyle { Normal }
 
 	[RequireComponent(typeof(MeshRenderer))]
 	public class TextMesh : Component
@@ -143,16 +142,8 @@ namespace UnityEngine
 		public bool loop, playOnAwake = true;
 		public int priority = 128;
 		[NonSerialized] bool m_playing;
-		[NonSerialized] double m_startedAt;
-		public bool isPlaying
-		{
-			get
-			{
-				if (m_playing && !loop && clip != null && clip.length > 0 && EngineHost.s_realtime - m_startedAt >= clip.length) m_playing = false;
-				return m_playing;
-			}
-		}
-		public void Play() { if (clip == null) return; m_playing = true; m_startedAt = EngineHost.s_realtime; }
+		public bool isPlaying { get { return m_playing; } }
+		public void Play() { if (clip == null) return; m_playing = true; }
 		public void Stop() { m_playing = false; }
 	}
 
@@ -210,8 +201,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		public const int DefaultRaycastLayers = -5;
-		public static Collider2D OverlapPoint(Vector2 point) { return OverlapPoint(point, DefaultRaycastLayers); }
+		public static Collider2D OverlapPoint(Vector2 point) { return OverlapPoint(point, ~0); }	// every layer
 		public static Collider2D OverlapPoint(Vector2 point, int layerMask)
 		{
 			Collider2D best = null;

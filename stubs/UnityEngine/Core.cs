@@ -27,8 +27,7 @@ namespace UnityEngine
 		public override int GetHashCode() { return m_id; }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return EngineHost.Clone(original, position, rotation); }
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) EngineHost.s_destroyQueue.Add(new KeyValuePair<Object, double>(obj, t > 0 ? EngineHost.s_time + t : -1)); }
+		public static void Destroy(Object obj) { if (!IsNull(obj)) EngineHost.s_destroyQueue.Add(obj); }
 	}
 
 	public class MissingReferenceException : Exception { public MissingReferenceException(string m) : base(m) { } }
@@ -50,7 +49,7 @@ namespace UnityEngine
 			foreach (Type t in components) AddComponent(t);
 		}
 
-		internal void Check() { if (m_destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it."); }
+		internal void Check() { if (m_destroyed) throw new MissingReferenceException("GameObject " + name + " used after Destroy"); }
 		public Transform transform { get { Check(); return m_transform; } }
 		internal Transform tr { get { return m_transform; } }
 		public GameObject gameObject { get { return this; } }
@@ -87,12 +86,9 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			bool found = false;
 			if (activeInHierarchy)
 				foreach (Component c in m_components.ToArray())
-					if (c is MonoBehaviour mb && !mb.m_destroyed) found |= EngineHost.CallMessage(mb, methodName, value);
-			if (!found && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+					if (c is MonoBehaviour mb && !mb.m_destroyed) EngineHost.CallMessage(mb, methodName, value);
 		}
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
@@ -101,7 +97,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		[NonSerialized] internal GameObject m_gameObject;
-		internal void Check() { if (m_destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it."); }
+		internal void Check() { if (m_destroyed) throw new MissingReferenceException(GetType().Name + " of " + name + " used after Destroy"); }
 		public GameObject gameObject { get { Check(); return m_gameObject; } }
 		public Transform transform { get { Check(); return m_gameObject.tr; } }
 		public override string name { get { return m_gameObject != null ? m_gameObject.name : base.name; } set { if (m_gameObject != null) m_gameObject.name = value; else base.name = value; } }
@@ -138,13 +134,13 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			var m = EngineHost.FindMethod(GetType(), methodName, value != null);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+			if (m == null) { Debug.LogError(GetType().Name + " has no coroutine " + methodName); return null; }
 			var args = m.GetParameters().Length == 1 ? new[] { value } : null;
 			return EngineHost.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
 		public void StopCoroutine(string methodName) { EngineHost.s_coroutines.RemoveAll(c => (object)c.m_owner == this && c.m_method == methodName && (c.m_done = true)); }
 
-		public void Invoke(string methodName, float time) { EngineHost.s_invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, due = EngineHost.s_time + time, frame = Time.frameCount }); }
+		public void Invoke(string methodName, float time) { EngineHost.s_invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, due = EngineHost.s_time + time, frame = Time.frameCount, seq = ++EngineHost.s_seq }); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -217,12 +213,12 @@ namespace UnityEngine
 		internal IEnumerator m_routine;
 		internal string m_method;
 		internal bool m_done;
-		internal int m_kind, m_frame;   // kind: 0 next frame, 1 seconds, 2 end of frame, 3 nested coroutine
+		internal int m_kind, m_frame, m_seq;   // kind: 0 next frame, 1 seconds, 2 end of frame, 3 nested coroutine
 		internal double m_due;
 		internal Coroutine m_waitFor;
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

@@ -18,7 +18,7 @@ namespace UnityEngine
 		// the motion of an animation clip by name (the clips are scene assets): called each frame the clip plays, with its time
 		public static Dictionary<string, Action<Transform, float>> clips = new Dictionary<string, Action<Transform, float>>();
 		public static float frameTime = 1f / 60f;
-		public static bool quitRequested, verbose;
+		public static bool quitRequested;
 		public static List<string> openedUrls = new List<string>();
 		public static List<Exception> errors = new List<Exception>();
 		public static string prefsPath { get { return s_prefsPath; } set { s_prefsPath = value; PlayerPrefs.s_data = null; } }
@@ -57,7 +57,6 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			s_frame++;
-			s_realtime += frameTime;
 			s_deltaTime = frameTime * s_timeScale;
 			s_time += s_deltaTime;
 			s_touches = new List<Touch>(s_pendingTouches); s_pendingTouches.Clear();
@@ -72,12 +71,16 @@ namespace UnityEngine
 			RunMessage("Update");
 
 			foreach (Coroutine co in s_coroutines.ToArray())
-				if (!co.m_done && ((co.m_kind == 0 && s_frame >= co.m_frame) || (co.m_kind == 1 && s_frame > co.m_frame && s_time >= co.m_due))) Step(co);
-			foreach (Invocation inv in s_invokes.ToArray())
-				if (s_frame > inv.frame && s_time >= inv.due && s_invokes.Remove(inv) && !inv.owner.m_destroyed)
+				if (!co.m_done && co.m_kind == 0 && s_frame >= co.m_frame) Step(co);
+			// due Invokes and WaitForSeconds resumes as one queue: by due time, then in the order they were made
+			var due = s_coroutines.Where(co => !co.m_done && co.m_kind == 1 && s_frame > co.m_frame && s_time >= co.m_due).Select(co => (time: co.m_due, seq: co.m_seq, call: (object)co))
+				.Concat(s_invokes.Where(inv => s_frame > inv.frame && s_time >= inv.due).Select(inv => (time: inv.due, seq: inv.seq, call: (object)inv)));
+			foreach (var d in due.OrderBy(d => d.time).ThenBy(d => d.seq).ToList())
+				if (d.call is Coroutine co) { if (!co.m_done) Step(co); }
+				else if (d.call is Invocation inv && s_invokes.Remove(inv) && !inv.owner.m_destroyed)
 				{
 					var m = FindMethod(inv.owner.GetType(), inv.method, false);
-					if (m == null) Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
+					if (m == null) Debug.LogError(inv.owner.GetType().Name + " has no method " + inv.method + " to Invoke");
 					else Call(inv.owner, m, null);
 				}
 			foreach (Animation anim in s_animating.ToArray())
@@ -90,8 +93,8 @@ namespace UnityEngine
 				if (!co.m_done && co.m_kind == 2 && co.m_frame <= s_frame) Step(co);
 			s_endOfFrame = false;
 
-			foreach (var d in s_destroyQueue.ToArray())
-				if (d.Value < 0 || s_time >= d.Value) { s_destroyQueue.Remove(d); if (!d.Key.m_destroyed) DoDestroy(d.Key); }
+			foreach (Object o in s_destroyQueue.ToArray())
+				if (s_destroyQueue.Remove(o) && !o.m_destroyed) DoDestroy(o);
 
 			if (s_pendingLevel >= 0)
 			{
@@ -125,29 +128,28 @@ namespace UnityEngine
 		{
 			UnloadScene();
 			s_loading = false;
-			s_time = s_realtime = 0; s_deltaTime = 0; s_timeScale = 1; s_frame = 0; s_pendingLevel = -1;
+			s_time = 0; s_deltaTime = 0; s_timeScale = 1; s_frame = 0; s_pendingLevel = -1;
 			quitRequested = false;
 			openedUrls.Clear(); errors.Clear(); s_java.Clear();
-			Random.seed = 0;
 			Screen.width = 720; Screen.height = 1280;
 			Application.systemLanguage = SystemLanguage.English;
 		}
 
 		// ---- state ----
-		internal static int s_idCounter, s_frame, s_pendingLevel = -1;
+		internal static int s_idCounter, s_frame, s_seq, s_pendingLevel = -1;
 		internal static bool s_loading, s_endOfFrame;
-		internal static double s_time, s_realtime;
+		internal static double s_time;
 		internal static float s_deltaTime, s_timeScale = 1;
 		internal static string s_prefsPath = "UnderHeroes.prefs";
 		internal static readonly List<GameObject> s_scene = new List<GameObject>();
 		internal static readonly HashSet<Animation> s_animating = new HashSet<Animation>();
 		internal static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> s_invokes = new List<Invocation>();
-		internal static readonly List<KeyValuePair<Object, double>> s_destroyQueue = new List<KeyValuePair<Object, double>>();
+		internal static readonly List<Object> s_destroyQueue = new List<Object>();
 		internal static List<Touch> s_touches = new List<Touch>(), s_pendingTouches = new List<Touch>();
 		internal static HashSet<KeyCode> s_keys = new HashSet<KeyCode>(), s_pendingKeys = new HashSet<KeyCode>();
 		internal static readonly Dictionary<string, string> s_java = new Dictionary<string, string>();
-		internal class Invocation { public MonoBehaviour owner; public string method; public double due; public int frame; }
+		internal class Invocation { public MonoBehaviour owner; public string method; public double due; public int frame, seq; }
 
 		internal static void Register(GameObject go) { s_scene.Add(go); }
 
@@ -253,7 +255,7 @@ namespace UnityEngine
 			if (routine == null) return null;
 			if (owner.m_destroyed || owner.m_gameObject.m_asset || !owner.m_gameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				Debug.LogError("StartCoroutine on " + owner.name + ", which is not active in the scene");
 				return null;
 			}
 			var co = new Coroutine { m_owner = owner, m_routine = routine, m_method = method };
@@ -271,7 +273,7 @@ namespace UnityEngine
 			if (!more) { Finish(co); return; }
 			object y = co.m_routine.Current;
 			co.m_frame = s_frame + 1; co.m_kind = 0;
-			if (y is WaitForSeconds w) { co.m_kind = 1; co.m_frame = s_frame; co.m_due = s_time + w.m_seconds; }
+			if (y is WaitForSeconds w) { co.m_kind = 1; co.m_frame = s_frame; co.m_due = s_time + w.m_seconds; co.m_seq = ++s_seq; }
 			else if (y is WaitForEndOfFrame) { co.m_kind = 2; co.m_frame = s_endOfFrame ? s_frame + 1 : s_frame; }
 			else if (y is Coroutine c && !c.m_done) { co.m_kind = 3; co.m_waitFor = c; }
 		}
@@ -315,7 +317,7 @@ namespace UnityEngine
 			}
 			else if (obj is Component c)
 			{
-				if (c is Transform) { Debug.LogError("Can't destroy Transform component."); return; }
+				if (c is Transform) { Debug.LogError("Destroy: a Transform goes only with its GameObject"); return; }
 				if (c is MonoBehaviour mb)
 				{
 					StopCoroutines(mb); s_invokes.RemoveAll(i => i.owner == (object)mb);
@@ -330,7 +332,7 @@ namespace UnityEngine
 		// ---- Instantiate ----
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
-			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (original == null) throw new ArgumentException("Instantiate was given null");
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject src = original as GameObject ?? (original as Component)?.m_gameObject;
 			if (src == null)

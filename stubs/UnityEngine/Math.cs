@@ -1,7 +1,6 @@
 // Part of the Unity engine stand-in: stands in for Vector2, Vector3, Quaternion, Color, Ray, Mathf, Random,
 // AnimationCurve and Keyframe.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -16,8 +15,7 @@ namespace UnityEngine
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public override bool Equals(object o) { return o is Vector2 v && x.Equals(v.x) && y.Equals(v.y); }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
+		public override int GetHashCode() { return HashCode.Combine(x, y); }
 	}
 
 	public struct Vector3
@@ -37,10 +35,10 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
+		public static bool operator ==(Vector3 a, Vector3 b) { Vector3 d = a - b; return Math.Abs(d.x) + Math.Abs(d.y) + Math.Abs(d.z) < 1e-5f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z); }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
+		public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 	}
 
 	public struct Quaternion
@@ -88,8 +86,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static int s_seed;
-		static System.Random s_rng = new System.Random(0);
+		static int s_seed = Environment.TickCount;	// once per launch: each start of the game draws other dice
+		static System.Random s_rng = new System.Random(s_seed);
 		public static int seed { get { return s_seed; } set { s_seed = value; s_rng = new System.Random(value); } }
 		public static float value { get { return s_rng.Next(0x1000001) / (float)0x1000000; } }
 		public static int Range(int min, int max) { return min >= max ? min : s_rng.Next(min, max); }

@@ -11,8 +11,8 @@ namespace UnityEngine
 {
 	public static class Debug
 	{
-		public static void Log(object message) { if (EngineHost.verbose) Console.WriteLine(message); }
-		public static void LogWarning(object message) { if (EngineHost.verbose) Console.Error.WriteLine("Warning: " + message); }
+		public static void Log(object message) { }
+		public static void LogWarning(object message) { }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 
@@ -24,7 +24,7 @@ namespace UnityEngine
 		public static int frameCount { get { return EngineHost.s_frame; } }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
@@ -37,13 +37,7 @@ namespace UnityEngine
 		public TouchPhase phase { get; }
 	}
 
-	public enum KeyCode
-	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323, Mouse1, Mouse2
-	}
+	public enum KeyCode { Escape, Space }
 
 	public static class Input
 	{
@@ -52,13 +46,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return EngineHost.s_keys.Contains(key); }
 	}
 
-	public enum SystemLanguage
-	{
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
-		Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
-		Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
-		Ukrainian, Vietnamese, Unknown, Hungarian = Hugarian
-	}
+	public enum SystemLanguage { English, Korean, Japanese, Chinese, French }
 
 	public static class Application
 	{
