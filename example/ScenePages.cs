@@ -302,11 +302,6 @@ public static partial class GameScene
 			manager.quickInfos[i] = new IngameUIManager.QuickInfo();
 		// the item and unlocked screens show the texts that the language setter fills
 		LanguageSetter texts = (LanguageSetter)m_singletons[typeof(LanguageSetter)];
-		clipPages = ClipPages.Split(' ').Select(EngineHost.Find).ToList();
-		foreach (string[] group in TextPages.Select(g => g.Split(' ')))
-			foreach (Transform text in texts.transform)
-				if (group.Contains(text.name) || group.Contains(text.name.TrimEnd("0123456789".ToCharArray())))
-					text.parent = EngineHost.Find(group[0]).transform;
 		UIItemScreen item = manager.itemScreen;
 		item.gameObject.SetActive(false);	// shown when a stage is finished
 		TextMesh[][] wins = { texts.itemHelmetWin, texts.itemGenieWin, texts.itemBootsWin };
@@ -317,5 +312,11 @@ public static partial class GameScene
 		unlocked.unlockedText2 = texts.stage2Unlcoked[0]; unlocked.unlockedThemeText2 = texts.stage2Unlcoked[1];
 		unlocked.unlockedText3 = texts.stage3Unlcoked[0]; unlocked.unlockedThemeText3 = texts.stage3Unlcoked[1];
 		unlocked.unlockedText4 = texts.stage4Unlcoked[0]; unlocked.unlockedThemeText4 = texts.stage4Unlcoked[1];
+		// the pages, and the language setter's texts on the pages that hold them
+		clipPages = ClipPages.Split(' ').Select(EngineHost.Find).ToList();
+		foreach (string[] group in TextPages.Select(g => g.Split(' ')))
+			foreach (Transform text in texts.transform)
+				if (group.Contains(text.name) || group.Contains(text.name.TrimEnd("0123456789".ToCharArray())))
+					text.parent = EngineHost.Find(group[0]).transform;
 	}
 }
