@@ -28,8 +28,8 @@ public class Player
 		{
 		case "tap": Tap(arg); break;
 		case "swipe": Swipe(arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)); break;
-		case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); break;
-		case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+		case "key": if (Enum.TryParse(arg, true, out KeyCode key)) Key(key); else goto default; break;
+		case "wait": if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Wait(seconds); else goto default; break;
 		case "push": Push(arg); break;
 		case "show": m_out.Write(Show()); break;
 		case "quit": return false;
@@ -60,12 +60,22 @@ public class Player
 	// A finger down on the first object, moved over the others, lifted on the last, one frame each.
 	public void Swipe(params string[] names)
 	{
+		if (names.Length == 1)
+		{
+			Tap(names[0]);	// down and up on the one object
+			return;
+		}
 		for (int i = 0; i < names.Length; i++)
 		{
 			GameObject target = EngineHost.Find(names[i]);
 			if (target == null)
 			{
 				m_out.WriteLine("nothing to swipe: " + names[i]);
+				if (i > 0)	// the finger already down is lifted where it is
+				{
+					EngineHost.Touch(0, ScreenPoint(EngineHost.Find(names[i - 1])), TouchPhase.Ended);
+					EngineHost.Frame();
+				}
 				return;
 			}
 			TouchPhase phase = i == 0 ? TouchPhase.Began : i == names.Length - 1 ? TouchPhase.Ended : TouchPhase.Moved;

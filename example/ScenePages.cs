@@ -272,7 +272,8 @@ public static partial class GameScene
 		game.currentPlayType = GameManager.PlayType.UI;
 		game.gameCamera = gameCamera;
 		game.uiCamera = uiCamera;
-		game.I18NTSV = new TextAsset(new StreamReader(typeof(GameManager).Assembly.GetManifestResourceStream("I18N.tsv")).ReadToEnd());
+		using (StreamReader table = new StreamReader(typeof(GameManager).Assembly.GetManifestResourceStream("I18N.tsv")))
+			game.I18NTSV = new TextAsset(table.ReadToEnd());
 		manager.upgradeContents = ((UIUpgradeMenu)m_singletons[typeof(UIUpgradeMenu)]).contentUI;
 	}
 

@@ -255,6 +255,10 @@ public class DigTests : GameTest
 		Assert.Equal("x 50", IngameUIManager.Instance.thanksRewardCoinText.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("DailyAdCount"));
 		Assert.Equal(1, PlayerPrefs.GetInt("AdsWatchCount"));
+		player.Tap("digSign");	// the next day's ad: a new one, loaded after the first closed
+		WaitUntil(() => ad.showCount == 2, 30f);
+		WaitUntil(() => Play == GameManager.PlayType.Home, 5f);
+		Assert.Equal(2, PlayerPrefs.GetInt("AdsWatchCount"));
 		Assert.Empty(EngineHost.errors);
 	}
 

@@ -98,6 +98,17 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void ATextFileEndingWithANewLineLoadsEveryText()
+	{
+		int texts = I18NCSVParser.LanguageBag.Count;
+		I18NCSVParser.SetCSV(GameManager.Instance.I18NTSV.text + "\n");
+		I18NCSVParser.Instance.Load();
+		Assert.Equal(texts, I18NCSVParser.LanguageBag.Count);
+		LanguageSetter.Instance.SetLanguage();
+		Assert.Equal("Settings", Text("settingsTitle"));
+	}
+
+	[Fact]
 	public void TheShopsPurchasesAreAnsweredUnpaidRestoreFindsNothingAndTheExchangeGives()
 	{
 		StartAtHome(50, 0);
@@ -329,8 +340,24 @@ public class MenuTests : GameTest
 		Assert.False(UI.isLanguageSetter);
 		Assert.Equal(0, PlayerPrefs.GetInt("Sound", 0));
 		Assert.Equal(-1, Find<UIButton>("Language").touchId);
-		player.Tap("Language");
+		// a tap so quick that its touch is first seen lifted: a click, and the button is free again
+		EngineHost.Touch(0, GameScene.uiCamera.WorldToScreenPoint(EngineHost.Find("Language").transform.position), TouchPhase.Ended);
+		EngineHost.Frame();
 		Assert.True(UI.isLanguageSetter);
+		Assert.Equal(-1, Find<UIButton>("Language").touchId);
+		player.Key(KeyCode.Escape);
+
+		// a sensor set to three layers, awoken with them as a scene's is: a button on the middle one is hit
+		GameObject camera = GameScene.uiCamera.gameObject;
+		camera.GetComponent<UI2DTouchSensor>().enabled = false;
+		camera.SetActive(false);
+		UI2DTouchSensor masked = camera.AddComponent<UI2DTouchSensor>();
+		masked.isMask = true;
+		masked.layerMaskArr = new[] { 8, 9, 10 };
+		camera.SetActive(true);
+		EngineHost.Find("Credit").layer = 9;
+		player.Tap("Credit");
+		Assert.Equal("OpenCredit", Clip("creditObject"));
 
 		Transform corner = EngineHost.Find("TopRight").transform;
 		Vector3 topRight = GameScene.uiCamera.ScreenToWorldPoint(new Vector3(720, 1280, 0));

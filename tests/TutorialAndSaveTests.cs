@@ -43,6 +43,8 @@ public class TutorialAndSaveTests : GameTest
 
 		WaitFor(() => Shown("coinPointer"));
 		Assert.True(CharacterManager.Instance.isPaused);
+		BlockManager blocks = BlockManager.Instance;	// rows laid down to the one above the next line's
+		Assert.Equal(blocks.blockStartY - (blocks.currentVert - 1) * blocks.marginY, blocks.currentBlockList.Min(b => b.transform.localPosition.y), 3);
 		CoinObject coin = CoinManager.Instance.coinObjects.First(c => c.currentState == ObjectBase.ObjectState.Active);
 		player.Tap(coin.gameObject);
 		Assert.True(GameManager.coin > 0);

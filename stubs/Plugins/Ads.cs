@@ -60,10 +60,11 @@ namespace GoogleMobileAds.Api
 			RaiseLoaded();
 		}
 
-		// Shows the full-screen ad and the player closes it at once. It stays loaded for the next call.
+		// Shows the full-screen ad and the player closes it at once. A loaded ad is shown once: the next needs a new load.
 		public void Show()
 		{
 			if (!isLoaded) { Console.WriteLine("[Ads] interstitial not loaded: nothing shown"); return; }
+			isLoaded = false;
 			showCount++;
 			Console.WriteLine("[Ads] interstitial shown and closed");
 			RaiseOpenedThenClosed();

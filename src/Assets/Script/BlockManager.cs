@@ -30,7 +30,7 @@ public class BlockManager : ObjectBase
 		// 블럭 깔기
 		if(lastBlockCount <= 4)
 		{
-			for (int i = 0; i < 7; i++)
+			for (int i = 0; i < 10; i++)
 			{
 				if (i != 0)
 				{

@@ -633,6 +633,9 @@ public class GameManager : MonoBehaviour {
 			isAdsReward = false;
 			ingameUIManager.RewardCoin();
 		}
+
+		if (sender == interstitialView)
+			this.interstitialView.LoadAd(new AdRequest.Builder().Build());
 	}
 	
 	public void HandleAdLeftApplication(object sender, EventArgs args)

@@ -77,7 +77,7 @@ public class UIButton : UITouchEventHandler
 				}
 			}
 			
-			if (SendPress)
+			else if (SendPress)
 			{
 				
 				if (!press) 

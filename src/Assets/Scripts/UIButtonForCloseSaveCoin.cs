@@ -11,5 +11,9 @@ public class UIButtonForCloseSaveCoin : UIButton
 			transform.localScale = new Vector3(0.9f,0.9f,0.9f);
 			IngameUIManager.Instance.CloseSavingCoinPage();
 		}
+		else
+		{
+			transform.localScale = Vector3.one;
+		}
 	}
 }

@@ -31,6 +31,8 @@ public class UIHouseMenu : ObjectBase {
 		else {
 			floorText.text = string.Empty;
 			floorPriceText.text = string.Empty;
+			gold.gameObject.SetActive(false);
+			buildButton.gameObject.SetActive(false);
 		}
 	}
 	

@@ -115,7 +115,7 @@ public class UIAnchor : MonoBehaviour
 	/// </summary>
 	public void rePosition()
 	{
-		(transform).localPosition = anchors [(int)position];
+		if (position != Position.None) (transform).localPosition = anchors [(int)position];
 		m_appliedPosition = position;
 	}
 }

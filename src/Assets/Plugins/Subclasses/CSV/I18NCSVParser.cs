@@ -40,7 +40,7 @@ public class I18NCSVParser {
 		if(!isLoad){
 			LanguageBag.Clear();
 			
-			string[] lines = m_csvText.Split('\n');
+			string[] lines = m_csvText.Replace("\r", "").Split(new char[] {'\n'}, StringSplitOptions.RemoveEmptyEntries);
 			
 			for(int i=1; i < lines.Length; ++i)
 			{

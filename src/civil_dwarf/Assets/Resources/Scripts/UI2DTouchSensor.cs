@@ -20,7 +20,7 @@ public class UI2DTouchSensor : MonoBehaviour
 			{
                 layerMask = 1 << layerMaskArr[i];
 			}
-			else if (i == layerMaskArr.Length - 1)
+			else
 			{
                 layerMask = layerMask | 1 << layerMaskArr[i];
 			}
@@ -132,7 +132,7 @@ public class UI2DTouchSensor : MonoBehaviour
 						}
 					}
                 }
-				else if (t.pressUp)
+				if (t.pressUp)
 				{
                     // Get the position of the touch
                     Vector3 worldPos = uiCamera.ScreenToWorldPoint(t.touchPoint);
@@ -191,7 +191,7 @@ public class UI2DTouchSensor : MonoBehaviour
 					}
 				}
 			}
-			for(int i = 0; i < touchType.Count; i++)
+			for(int i = touchType.Count - 1; i >= 0; i--)
 			{
 				if(touchType[i].pressUp)
 				{

@@ -16,6 +16,7 @@ public class HouseObject : ObjectBase
 		floorObjects[floor - 1].transform.GetChild(0).animation.Stop();
 		floorObjects[floor - 1].transform.GetChild(0).animation.Play("Rise");
 
+		StopCoroutine("StopShake");
 		StartCoroutine("StopShake");
 		EffectManager.Instance.SetDust();
 	}

@@ -183,7 +183,7 @@ public class IngameUIManager : MonoBehaviour {
 						CloseSavingCoinPage();
 					}
 				}
-				if(Input.GetKeyDown(KeyCode.Escape)){
+				else if(Input.GetKeyDown(KeyCode.Escape)){
 					AudioManager.Instance.PlaySFX(AudioManager.SFXType.ButtonClick,true);
 					if(isLanguageSetter){
 						CloseLanguageSetter();
