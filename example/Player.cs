@@ -84,7 +84,7 @@ public class Player
 		}
 	}
 
-	static Vector2 ScreenPoint(GameObject target)
+	public static Vector2 ScreenPoint(GameObject target)
 	{
 		Camera touchCamera = GameScene.uiCamera;
 		return touchCamera.WorldToScreenPoint(target.transform.position);

@@ -341,7 +341,7 @@ public class MenuTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("Sound", 0));
 		Assert.Equal(-1, Find<UIButton>("Language").touchId);
 		// a tap so quick that its touch is first seen lifted: a click, and the button is free again
-		EngineHost.Touch(0, GameScene.uiCamera.WorldToScreenPoint(EngineHost.Find("Language").transform.position), TouchPhase.Ended);
+		EngineHost.Touch(0, Player.ScreenPoint(EngineHost.Find("Language")), TouchPhase.Ended);
 		EngineHost.Frame();
 		Assert.True(UI.isLanguageSetter);
 		Assert.Equal(-1, Find<UIButton>("Language").touchId);
