@@ -118,7 +118,7 @@ public static partial class GameScene
 			dwarf.AddComponent<CharacterAnimation>();
 			characters.characters[i] = character;
 		}
-		// the snake path: turn after the row's last column (GAPS §5), one block a step, one row a Down
+		// the snake path: turn after the row's last column, one block a step, one row a Down
 		characters.minX = characters.startPos.x - 3 * 0.768f;
 		characters.maxX = characters.startPos.x + 3 * 0.768f;
 		characters.marginX = characters.marginY = 0.768f;

@@ -1,5 +1,5 @@
 // The scene's UI pages and their buttons, named as the fields that reach them (or as the button's class),
-// and the scene values that the code needs (GAPS §5).
+// and the scene values that the code needs.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -277,7 +277,7 @@ public static partial class GameScene
 		manager.upgradeContents = ((UIUpgradeMenu)m_singletons[typeof(UIUpgradeMenu)]).contentUI;
 	}
 
-	// values the scene gives the wired objects (GAPS §5)
+	// values the scene gives the wired objects
 	static void SceneValues(IngameUIManager manager)
 	{
 		for (int i = 0; i < 4; i++)

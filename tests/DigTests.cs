@@ -1,4 +1,4 @@
-// Jobs 3-8, 19 and 28: a day's dig and what happens in it, the ads after it, and the idle home; with the
+// A day's dig and what happens in it, the ads after it, and the idle home; with the
 // block rules (energy, drops, double coin) and the daily ad and reward counters.
 using System;
 using System.Collections.Generic;

@@ -62,7 +62,7 @@ public abstract class GameTest : IDisposable
 		return value;
 	}
 
-	// the start that every job begins from: the splash, then the Start button
+	// the start that every test begins from: the splash, then the Start button
 	protected void StartGame()
 	{
 		player.Wait(2f);

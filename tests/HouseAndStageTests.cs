@@ -1,5 +1,5 @@
 // The house and the stages: upgrades (menu and quick), floors, stage bonus and savings, finishing a stage,
-// the ending, the stage menu, item info and achievements (jobs 9-15, 22, 25), and the rules they rest on.
+// the ending, the stage menu, item info and achievements, and the rules they rest on.
 using System;
 using System.IO;
 using GooglePlayGames;

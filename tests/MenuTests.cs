@@ -1,4 +1,4 @@
-// Jobs 16-18, 20, 21, 27, 29, 30: settings, language, shop, review, back key, push, tips, screen helpers;
+// Settings, language, shop, review, back key, push, tips, screen helpers;
 // and the I18N rules (the four columns, `^` line breaks, the language chosen by PlayerPrefs "Language").
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 2 (the tutorial), 23 (save and load), 24 (stage reset), 26 (analytics at a dig's start and the tutorial's end),
+// The tutorial, save and load, stage reset, analytics at a dig's start and the tutorial's end,
 // and the rule test of the version-1 save's conversion.
 using System;
 using System.IO;
