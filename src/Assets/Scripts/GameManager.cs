@@ -152,8 +152,8 @@ public class GameManager : MonoBehaviour {
 	public Vector3 GetCoinUIPos() {
 		Vector3 targetPosition = Vector3.zero;
 
-		Vector2 tmp = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.coinText.cachedTransform.position);
-		targetPosition = gameCamera.ScreenToWorldPoint(tmp);
+		Vector2 screenPoint = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.coinText.cachedTransform.position);
+		targetPosition = gameCamera.ScreenToWorldPoint(screenPoint);
 
 		return targetPosition;
 	}
@@ -161,8 +161,8 @@ public class GameManager : MonoBehaviour {
 	public Vector3 GetBonusCoinUIPos() {
 		Vector3 targetPosition = Vector3.zero;
 
-		Vector2 tmp = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.bonusCoinText.cachedTransform.position);
-		targetPosition = gameCamera.ScreenToWorldPoint(tmp);
+		Vector2 screenPoint = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.bonusCoinText.cachedTransform.position);
+		targetPosition = gameCamera.ScreenToWorldPoint(screenPoint);
 
 		return targetPosition;
 	}
@@ -171,8 +171,8 @@ public class GameManager : MonoBehaviour {
 	public Vector3 GetCrystalUIPos() {
 		Vector3 targetPosition = Vector3.zero;
 		
-		Vector2 tmp = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.crystalText.cachedTransform.position);
-		targetPosition = gameCamera.ScreenToWorldPoint(tmp);
+		Vector2 screenPoint = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.crystalText.cachedTransform.position);
+		targetPosition = gameCamera.ScreenToWorldPoint(screenPoint);
 		
 		return targetPosition;
 	}
@@ -180,8 +180,8 @@ public class GameManager : MonoBehaviour {
 	public Vector3 GetBonusUIPos(int stage) {
 		Vector3 targetPosition = Vector3.zero;
 		
-		Vector2 tmp = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.stageBonus[stage - 1].cachedTransform.position);
-		targetPosition = gameCamera.ScreenToWorldPoint(tmp);
+		Vector2 screenPoint = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.stageBonus[stage - 1].cachedTransform.position);
+		targetPosition = gameCamera.ScreenToWorldPoint(screenPoint);
 		
 		return targetPosition;
 	}
@@ -216,31 +216,31 @@ public class GameManager : MonoBehaviour {
 		gameDataObject.isDoubleCoin = isDoubleCoin;
 		
 		byte[] data = Util.SerializeToStream(gameDataObject).ToArray();
-		string path = Convert.ToBase64String(data);
+		string savedData = Convert.ToBase64String(data);
 		
-		PlayerPrefs.SetString("gamedata", path);
+		PlayerPrefs.SetString("gamedata", savedData);
 	}
 	
 	public void LoadData() {
-		string path = PlayerPrefs.GetString("gamedata", string.Empty);
-		if (path == string.Empty) 
+		string savedData = PlayerPrefs.GetString("gamedata", string.Empty);
+		if (savedData == string.Empty) 
 			PlayerPrefs.SetString("dataVersion", "2");
 		
 		if ("2" != PlayerPrefs.GetString("dataVersion", "1")) {
 			//update
 			GameData gameDataObject = new GameData();
 			
-			byte[] data = Convert.FromBase64String(path);
+			byte[] data = Convert.FromBase64String(savedData);
 			object dataObject = Util.DeserializeFromStream(new MemoryStream(data)); 
 			gameDataObject = (GameData)dataObject;
 			
 			UpdateLoadSetting(gameDataObject);
 			
 		} else {
-			if (path != string.Empty) {
+			if (savedData != string.Empty) {
 				GameData2 gameDataObject = new GameData2();
 				
-				byte[] data = Convert.FromBase64String(path);
+				byte[] data = Convert.FromBase64String(savedData);
 				object dataObject = Util.DeserializeFromStream(new MemoryStream(data)); 
 				gameDataObject = (GameData2)dataObject;
 				
@@ -549,9 +549,9 @@ public class GameManager : MonoBehaviour {
 	public void ShowInterstitial() {
 		//daily ad counter
 		int lastDay = PlayerPrefs.GetInt("TodayAdCount", 0);
-		int loadDay = DateTime.Today.DayOfYear;
+		int today = DateTime.Today.DayOfYear;
 		
-		if (lastDay != loadDay) {
+		if (lastDay != today) {
 			if (PlayerPrefs.GetInt("DailyAdCount") < G.AdRuleDailyCount) {
 				if (Advertisement.isReady()) {
 					isAdsReward = true;

@@ -78,14 +78,14 @@ public class ThemeManager : ObjectBase
 
     public void Set()
     {
-        int stage = GameManager.stage - 1;
-        Sun.sprite = SunSprite[stage];
+        int stageIndex = GameManager.stage - 1;
+        Sun.sprite = SunSprite[stageIndex];
         
         for (int i = 0; i < Bg.Length; i++)
         {
-            Bg[i].sprite = BackgroundImage[stage];
+            Bg[i].sprite = BackgroundImage[stageIndex];
         }
-        switch (stage)
+        switch (stageIndex)
         {
             case 1:
                 Bg[2].transform.localScale = new Vector3(-1, 1, 1);
@@ -105,7 +105,7 @@ public class ThemeManager : ObjectBase
                 break;
         }
         
-        Bgg.sprite = BackgroundGroundImage[stage];
+        Bgg.sprite = BackgroundGroundImage[stageIndex];
 
         for (int i = 0; i < BonusManager.Instance.bonusObjects.Count; i++)
         {

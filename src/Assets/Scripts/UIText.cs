@@ -8,9 +8,9 @@ public class UIText : ObjectBase {
 	public void Set(string number) {
 		for(int i = 0; i < textObjects.Length; i++) {
 			if(i < number.Length) {
-				string tmp = number[i].ToString();
+				string digit = number[i].ToString();
 				textObjects[i].SetState(ObjectState.Active);
-				textObjects[i].cachedSpriteRenderer.sprite = numberSprite[int.Parse(tmp)];
+				textObjects[i].cachedSpriteRenderer.sprite = numberSprite[int.Parse(digit)];
 			}
 			else {
 				textObjects[i].SetState(ObjectState.Inactive);

@@ -35,28 +35,28 @@ public class UI2DTouchSensor : MonoBehaviour
 		{
 			for (int i = 0; i < Input.touchCount; i++)
 			{
-				Touch touchedKey = Input.GetTouch(i);
-                bool isAdded = true;
+				Touch touch = Input.GetTouch(i);
+                bool isNew = true;
 				
 				for (int  j = 0; j < touchType.Count; j++)
 				{
-					if (touchType[j].touchId == touchedKey.fingerId)
+					if (touchType[j].touchId == touch.fingerId)
 					{
-                        touchType[j].pressDown = touchedKey.phase == TouchPhase.Began;
-                        touchType[j].pressUp 	= touchedKey.phase == TouchPhase.Ended;
-                        touchType[j].touchPoint = touchedKey.position;
-                        isAdded = false;
+                        touchType[j].pressDown = touch.phase == TouchPhase.Began;
+                        touchType[j].pressUp 	= touch.phase == TouchPhase.Ended;
+                        touchType[j].touchPoint = touch.position;
+                        isNew = false;
                         break;
 					}
 				}
 				
-				if (isAdded)
+				if (isNew)
 				{
                     TouchType t = new TouchType();
                     t.pressDown  = true;
-                    t.pressUp   = touchedKey.phase == TouchPhase.Ended;
-                    t.touchPoint= touchedKey.position;
-                    t.touchId   = touchedKey.fingerId;
+                    t.pressUp   = touch.phase == TouchPhase.Ended;
+                    t.touchPoint= touch.position;
+                    t.touchId   = touch.fingerId;
                     touchType.Add(t);
 				}
 			}

@@ -98,9 +98,9 @@ public class CameraManager : ObjectBase {
 				break;
 			
 			case CameraState.Digging:
-				Vector3 aa = CharacterManager.Instance.cachedTransform.localPosition;
+				Vector3 characterPos = CharacterManager.Instance.cachedTransform.localPosition;
 				cachedTransform.localPosition
-					= Vector3.Lerp(cachedTransform.localPosition,new Vector3(crtPos.x,aa.y,crtPos.z), 
+					= Vector3.Lerp(cachedTransform.localPosition,new Vector3(crtPos.x,characterPos.y,crtPos.z), 
 											Time.deltaTime * 2);
 				break;
 		}

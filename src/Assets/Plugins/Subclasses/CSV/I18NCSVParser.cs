@@ -60,26 +60,26 @@ public class I18NCSVParser {
 
 	private string CreateMultiLine(string text)
 	{
-		string tmp = null;
+		string result = null;
 		
 		if(text.Contains("^"))
 		{
-			string[] n = text.Split('^');
+			string[] parts = text.Split('^');
 			
-			for (int b = 0; b < n.Length; b++) {
-				tmp += n[b];
-				if(b != n.Length - 1)
+			for (int b = 0; b < parts.Length; b++) {
+				result += parts[b];
+				if(b != parts.Length - 1)
 				{
-					tmp += "\n";
+					result += "\n";
 				}
 			}
 		}
 		else
 		{
-			tmp = text;
+			result = text;
 		}
 		
-		return tmp;
+		return result;
 	}
 
 	public class LanguageData

@@ -4,7 +4,7 @@ public class I18NTexts {
 
 	public static string Get(string id) 
 	{
-		I18NLanguage sysLang = (I18NLanguage)PlayerPrefs.GetInt("Language" , 1);
+		I18NLanguage language = (I18NLanguage)PlayerPrefs.GetInt("Language" , 1);
 
 		if (string.IsNullOrEmpty(id)) 
 		{
@@ -12,7 +12,7 @@ public class I18NTexts {
 			throw (new System.Exception("[I18NLabel] id가 없음"));
 		}
 
-		if (sysLang == I18NLanguage.None) {
+		if (language == I18NLanguage.None) {
 			//no Language
 			throw (new System.Exception("[I18NLabel] 언어설정이 안되어있음"));
 		}
@@ -21,7 +21,7 @@ public class I18NTexts {
 
 		if (I18NCSVParser.LanguageBag.ContainsKey(int.Parse(id)))
 		{
-			switch (sysLang) {
+			switch (language) {
 			case I18NLanguage.English:
 				result = I18NCSVParser.LanguageBag[int.Parse(id)].english;
 				break;

@@ -17,15 +17,15 @@ public class UIButtonForTreasureBox : UIButton
 		{
 			AudioManager.Instance.PlaySFX(AudioManager.SFXType.BoxDestroy, true);
 			clickCount = 0;
-			int num = (int)Util.RandFloat(0f, GameManager.stage);
-			if (num == 0)
+			int crystalCount = (int)Util.RandFloat(0f, GameManager.stage);
+			if (crystalCount == 0)
 			{
 				CoinManager.Instance.SetCoin(5, 1, cachedBonusObject.cachedTransform.position);
 			}
 			else
 			{
 				CoinManager.Instance.SetCoin(2, 1, cachedBonusObject.cachedTransform.position);
-				CrystalManager.Instance.SetCrystal(num, cachedBonusObject.cachedTransform.position);
+				CrystalManager.Instance.SetCrystal(crystalCount, cachedBonusObject.cachedTransform.position);
 			}
 			CharacterManager.Instance.breakBoxCount++;
 			cachedBonusObject.SetState(ObjectBase.ObjectState.Inactive);

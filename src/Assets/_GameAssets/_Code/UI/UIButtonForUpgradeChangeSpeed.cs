@@ -11,13 +11,13 @@ public class UIButtonForUpgradeChangeSpeed : UIButton
 		}
 		if (press)
 		{
-			int num = (int)((CharacterManager.Instance.changeSpeed - 3.5f) / 0.5f * 5f);
-			if (GameManager.crystal >= num)
+			int price = (int)((CharacterManager.Instance.changeSpeed - 3.5f) / 0.5f * 5f);
+			if (GameManager.crystal >= price)
 			{
 				AudioManager.Instance.PlaySFX(AudioManager.SFXType.ActiveUpgrade, true);
 				base.transform.localScale = new Vector3(0.9f, 0.9f, 1f);
 				IngameUIManager.Instance.UpgradeChangeSpeed();
-				GameManager.crystal -= num;
+				GameManager.crystal -= price;
 				IngameUIManager.Instance.SetCrystal(GameManager.crystal);
 			}
 			IngameUIManager.Instance.checkUpgradeCrystal();

@@ -11,13 +11,13 @@ public class UIButtonForUpgradeMoveSpeed : UIButton
 		}
 		if (press)
 		{
-			int num = (CharacterManager.Instance.moveSpeed - 29) * 5;
-			if (GameManager.crystal >= num)
+			int price = (CharacterManager.Instance.moveSpeed - 29) * 5;
+			if (GameManager.crystal >= price)
 			{
 				AudioManager.Instance.PlaySFX(AudioManager.SFXType.ActiveUpgrade, true);
 				base.transform.localScale = new Vector3(0.9f, 0.9f, 1f);
 				IngameUIManager.Instance.UpgradeMoveSpeed();
-				GameManager.crystal -= num;
+				GameManager.crystal -= price;
 				IngameUIManager.Instance.SetCrystal(GameManager.crystal);
 			}
 			IngameUIManager.Instance.checkUpgradeCrystal();

@@ -471,22 +471,22 @@ public class IngameUIManager : MonoBehaviour {
 	}
 
 	public void UpgradeProperty(int charType, int propType){
-		int tmp = 0;
+		int index = 0;
 		for (int i = 0; i < m_CharacterInstance.characters.Length; i++) {
 			if((int)m_CharacterInstance.characters[i].info.type == charType){
-				tmp = i;
+				index = i;
 				break;
 			}
 		}
 		switch (propType) {
 		case 0:
-			m_CharacterInstance.characters[tmp].info.power += 1;
+			m_CharacterInstance.characters[index].info.power += 1;
 			break;
 		case 1:
-			m_CharacterInstance.characters[tmp].info.stamina += 1;
+			m_CharacterInstance.characters[index].info.stamina += 1;
 			break;
 		case 2:
-			m_CharacterInstance.characters[tmp].info.speed += 1;
+			m_CharacterInstance.characters[index].info.speed += 1;
 			break;
 		}
 		upgradeMenu.SetUI();
@@ -645,9 +645,9 @@ public class IngameUIManager : MonoBehaviour {
 			}
 		}
 
-		int tamp = quickInfos[0].id;
-		if(current == tamp)	tamp = quickInfos[1].id;
-		else current = tamp;
+		int cheapest = quickInfos[0].id;
+		if(current == cheapest)	cheapest = quickInfos[1].id;
+		else current = cheapest;
 
 		int qC = upgradeOptions[current].characterType;
 		int qP = upgradeOptions[current].propertyType;
