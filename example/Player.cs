@@ -86,8 +86,7 @@ public class Player
 
 	public static Vector2 ScreenPoint(GameObject target)
 	{
-		Camera touchCamera = GameScene.uiCamera;
-		return touchCamera.WorldToScreenPoint(target.transform.position);
+		return GameScene.uiCamera.WorldToScreenPoint(target.transform.position);
 	}
 
 	public void Key(KeyCode key)

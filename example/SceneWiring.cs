@@ -97,7 +97,7 @@ public static partial class GameScene
 			return type == typeof(Transform) ? named.transform : (named.GetComponent(type) ?? named.AddComponent(type));
 		}
 		if (type == typeof(GameObject))
-			return Visual(name, owner.transform, name.ToLower().Contains("text")).gameObject;
+			return Visual(name, owner.transform, name.ToLower().Contains("text"));
 		return Add(type, name, owner.transform);
 	}
 

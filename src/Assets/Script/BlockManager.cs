@@ -72,8 +72,7 @@ public class BlockManager : ObjectBase
 								bo.SetState(ObjectBase.ObjectState.Active);
 								bo.number = (i * 7 + 1) * (j + 1);
 								Vector3 pos = new Vector3(dir * blockStartX + dir * j * marginX, blockStartY - i * marginY, 0);
-								int type = 0;
-								type = Util.Rand(0, 2);
+								int type = Util.Rand(0, 2);
 								bo.SetBlock(pos, (BlockType)type, i + 1);
 								currentBlockList.Add (bo);
 							}
@@ -84,8 +83,7 @@ public class BlockManager : ObjectBase
 							bo.SetState(ObjectBase.ObjectState.Active);
 							bo.number = (i * 7 + 1) * (j + 1);
 							Vector3 pos = new Vector3(dir * blockStartX + dir * j * marginX, blockStartY - i * marginY, 0);
-							int type = 0;
-							type = Util.Rand(0, 2);
+							int type = Util.Rand(0, 2);
 							bo.SetBlock(pos, (BlockType)type, i + 1);
 							currentBlockList.Add (bo);
 						}

@@ -20,19 +20,19 @@ public class MainScreenBg : ObjectBase {
 		}
 		else if(rand == 1)
 		{
-			Transform trEnvironments = transform.GetChild(1) as Transform;
+			Transform trEnvironments = transform.GetChild(1);
 			trEnvironments.localScale = new Vector3(-1,1,1);
 			trEnvironments.localPosition = new Vector3(5.71593f,0,0);
 		}
 		else if(rand == 2)
 		{
-			Transform trEnvironments = transform.GetChild(1) as Transform;
+			Transform trEnvironments = transform.GetChild(1);
 			trEnvironments.localScale = new Vector3(-1,1,1);
 			trEnvironments.localPosition = new Vector3(5.71593f,0,0);
 		}
 		else if(rand == 3)
 		{
-			Transform trEnvironments = transform.GetChild(1) as Transform;
+			Transform trEnvironments = transform.GetChild(1);
 			trEnvironments.localScale = new Vector3(-1,1,1);
 			trEnvironments.localPosition = new Vector3(5.757359f,0,0);
 		}

@@ -150,40 +150,24 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	public Vector3 GetCoinUIPos() {
-		Vector3 targetPosition = Vector3.zero;
-
 		Vector2 screenPoint = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.coinText.cachedTransform.position);
-		targetPosition = gameCamera.ScreenToWorldPoint(screenPoint);
-
-		return targetPosition;
+		return gameCamera.ScreenToWorldPoint(screenPoint);
 	}
 
 	public Vector3 GetBonusCoinUIPos() {
-		Vector3 targetPosition = Vector3.zero;
-
 		Vector2 screenPoint = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.bonusCoinText.cachedTransform.position);
-		targetPosition = gameCamera.ScreenToWorldPoint(screenPoint);
-
-		return targetPosition;
+		return gameCamera.ScreenToWorldPoint(screenPoint);
 	}
 
 	
 	public Vector3 GetCrystalUIPos() {
-		Vector3 targetPosition = Vector3.zero;
-		
 		Vector2 screenPoint = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.crystalText.cachedTransform.position);
-		targetPosition = gameCamera.ScreenToWorldPoint(screenPoint);
-		
-		return targetPosition;
+		return gameCamera.ScreenToWorldPoint(screenPoint);
 	}
 	
 	public Vector3 GetBonusUIPos(int stage) {
-		Vector3 targetPosition = Vector3.zero;
-		
 		Vector2 screenPoint = (Vector2)uiCamera.WorldToScreenPoint(ingameUIManager.stageBonus[stage - 1].cachedTransform.position);
-		targetPosition = gameCamera.ScreenToWorldPoint(screenPoint);
-		
-		return targetPosition;
+		return gameCamera.ScreenToWorldPoint(screenPoint);
 	}
 	
 	public void SaveData() {
@@ -228,21 +212,15 @@ public class GameManager : MonoBehaviour {
 		
 		if ("2" != PlayerPrefs.GetString("dataVersion", "1")) {
 			//update
-			GameData gameDataObject = new GameData();
-			
 			byte[] data = Convert.FromBase64String(savedData);
-			object dataObject = Util.DeserializeFromStream(new MemoryStream(data)); 
-			gameDataObject = (GameData)dataObject;
+			GameData gameDataObject = (GameData)Util.DeserializeFromStream(new MemoryStream(data));
 			
 			UpdateLoadSetting(gameDataObject);
 			
 		} else {
 			if (savedData != string.Empty) {
-				GameData2 gameDataObject = new GameData2();
-				
 				byte[] data = Convert.FromBase64String(savedData);
-				object dataObject = Util.DeserializeFromStream(new MemoryStream(data)); 
-				gameDataObject = (GameData2)dataObject;
+				GameData2 gameDataObject = (GameData2)Util.DeserializeFromStream(new MemoryStream(data));
 				
 				LoadSetting(gameDataObject);
 			}
@@ -424,7 +402,7 @@ public class GameManager : MonoBehaviour {
 		stageFloors[stage - 1] = targetFloor;
 		currentFloor = (int)stageFloors[stage - 1];
 		nextFloor = (currentFloor + 1);
-		nextFloorPrice = (int)((nextFloor * stage * stage * stage * stage) * (stage * 100));
+		nextFloorPrice = (nextFloor * stage * stage * stage * stage) * (stage * 100);
 	}
 	
 	public void SetItemEffect() {

@@ -29,9 +29,7 @@ public class UI2DTouchSensor : MonoBehaviour
 	
 	void Update()
 	{
-        bool isFound = Input.touchCount > 0;
-		
-		if (isFound)
+		if (Input.touchCount > 0)
 		{
 			for (int i = 0; i < Input.touchCount; i++)
 			{

@@ -61,7 +61,7 @@ public class BlockObject : ObjectBase
 			cachedSpriteRenderer.enabled = false;
 			
 			int hurdleIndex = Util.Rand(0,1);
-			this.breakHurdleCount = (int)(hurdleIndex + 5 + GameManager.stage);
+			this.breakHurdleCount = hurdleIndex + 5 + GameManager.stage;
 			this.currentHurdleType = (BlockManager.HurdleType)hurdleIndex;
 			
 			cachedCollider2D.enabled = true;

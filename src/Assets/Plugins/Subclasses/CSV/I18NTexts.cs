@@ -45,8 +45,7 @@ public class I18NTexts {
 
 	public static string Get(int id) 
 	{
-		string idString = id.ToString();
-		return Get (idString);
+		return Get (id.ToString());
 
 	}
 }

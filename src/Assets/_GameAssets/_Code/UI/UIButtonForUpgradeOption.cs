@@ -79,10 +79,10 @@ public class UIButtonForUpgradeOption : UIButton
 		switch (propType)
 		{
 		case 0:
-			result = (int)((float)CharacterManager.Instance.characters[characterType].info.power * (float)CharacterManager.Instance.characters[characterType].info.power * 5f);
+			result = (int)(CharacterManager.Instance.characters[characterType].info.power * CharacterManager.Instance.characters[characterType].info.power * 5f);
 			break;
 		case 1:
-			result = (int)((float)CharacterManager.Instance.characters[characterType].info.stamina * (float)CharacterManager.Instance.characters[characterType].info.stamina * 5f);
+			result = (int)(CharacterManager.Instance.characters[characterType].info.stamina * CharacterManager.Instance.characters[characterType].info.stamina * 5f);
 			break;
 		}
 		return result;

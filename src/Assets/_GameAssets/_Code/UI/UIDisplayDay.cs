@@ -25,10 +25,9 @@ public class UIDisplayDay : ObjectBase
 
 	private void _UpdateMovement()
 	{
-		if (!(CameraManager.Instance == null))
+		if (CameraManager.Instance != null)
 		{
-			Vector3 position = CameraManager.Instance.mainCam.cachedTransform.position;
-			textMesh.transform.localPosition = basePos + new Vector3(0f, position.y * speed);
+			textMesh.transform.localPosition = basePos + new Vector3(0f, CameraManager.Instance.mainCam.cachedTransform.position.y * speed);
 		}
 	}
 

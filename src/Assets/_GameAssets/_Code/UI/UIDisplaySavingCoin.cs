@@ -29,7 +29,7 @@ public class UIDisplaySavingCoin : MonoBehaviour
 	{
 		savingCoinText.text = coin + "/" + GameManager.saveCoinLimit;
 		savingCoinText.animation.Play("EatCoin");
-		saveCoinLimitUpgradeText.text = "x " + ((float)GameManager.saveCoinLimit * 0.01f).ToString();
+		saveCoinLimitUpgradeText.text = "x " + (GameManager.saveCoinLimit * 0.01f).ToString();
 		if (GameManager.savingCoin > 0)
 		{
 			coinCollectionSprite.gameObject.SetActive(false);
@@ -38,7 +38,7 @@ public class UIDisplaySavingCoin : MonoBehaviour
 		{
 			coinCollectionSprite.gameObject.SetActive(true);
 		}
-		if ((float)GameManager.crystal >= (float)GameManager.saveCoinLimit * 0.01f)
+		if (GameManager.crystal >= GameManager.saveCoinLimit * 0.01f)
 		{
 			saveCoinUpgradeSprite.gameObject.SetActive(false);
 		}
