@@ -177,8 +177,8 @@ public static partial class GameScene
 	{
 		GameObject go = Visual("House" + stage, null, false);
 		HouseObject house = go.AddComponent<HouseObject>();
-		house.floorObjects = new GameObject[5];
-		for (int floor = 0; floor < 5; floor++)
+		house.floorObjects = new GameObject[GameManager.maxFloors];
+		for (int floor = 0; floor < GameManager.maxFloors; floor++)
 		{
 			house.floorObjects[floor] = Visual("Floor" + (floor + 1), go.transform, false);
 			Visual("FloorImage", house.floorObjects[floor].transform, false);

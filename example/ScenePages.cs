@@ -280,7 +280,7 @@ public static partial class GameScene
 	// values the scene gives the wired objects
 	static void SceneValues(IngameUIManager manager)
 	{
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < GameManager.maxStages; i++)
 			manager.stageBonus[i].bonusStage = i + 1;
 		foreach (GameObject go in EngineHost.sceneObjects)
 		{

@@ -62,7 +62,7 @@ public class DigTests : GameTest
 		float deepest = 0;
 		while (Play == GameManager.PlayType.Dig)
 		{
-			player.Wait(1f / 60f);
+			player.Wait(EngineHost.frameTime);
 			if (Dwarves.breakBlockCount > broken)
 			{
 				broken = Dwarves.breakBlockCount;
@@ -265,7 +265,7 @@ public class DigTests : GameTest
 	[Fact]
 	public void AtHomeTheDwarvesWanderAndSpeakTheStagesLinesInTheLanguage()
 	{
-		PlayerPrefs.SetInt("Language", 3);	// Japanese
+		PlayerPrefs.SetInt("Language", (int)I18NLanguage.Japanese);
 		GameManager.stage = 2;
 		StartAtHome();
 		var lines = GameManager.Instance.I18NTSV.text.Split('\n').Select(l => l.Split('\t'))

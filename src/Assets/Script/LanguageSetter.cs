@@ -100,7 +100,7 @@ public class LanguageSetter : MonoBehaviour {
 
 	public void SetFont()
 	{
-		if(PlayerPrefs.GetInt("Language", 1) == 2)
+		if(PlayerPrefs.GetInt("Language", (int)I18NLanguage.English) == (int)I18NLanguage.Korean)
 		{
 			for(int i = 0 ; i < speechMesh.Length ; i++){
 				speechMesh[i].font = FontHelper.Get(false);
@@ -244,7 +244,7 @@ public class LanguageSetter : MonoBehaviour {
 			noCoinThanksText.font = FontHelper.Get(false);
 			noCoinThanksText.renderer.material = nanumGodic.material;
 		}
-		else if(PlayerPrefs.GetInt("Language", 1) == 1)
+		else if(PlayerPrefs.GetInt("Language", (int)I18NLanguage.English) == (int)I18NLanguage.English)
 		{
 			for(int i = 0 ; i < speechMesh.Length ; i++){
 				speechMesh[i].font = FontHelper.Get(true);
@@ -394,7 +394,7 @@ public class LanguageSetter : MonoBehaviour {
 		before.mainTexture = label.font.material.mainTexture;
 		label.renderer.material = before;
 		
-		if(PlayerPrefs.GetInt("Language", 1) == 1)
+		if(PlayerPrefs.GetInt("Language", (int)I18NLanguage.English) == (int)I18NLanguage.English)
 		{
 			label.fontStyle = FontStyle.Normal;
 		}
@@ -611,8 +611,8 @@ public class LanguageSetter : MonoBehaviour {
 			SetFont(freeGameBtnText[i]).text = I18NTexts.Get(617 + i);
 		}
 
-		if(PlayerPrefs.GetInt("Language", 1) == 2 ||
-		   PlayerPrefs.GetInt("Language", 1) == 1)
+		if(PlayerPrefs.GetInt("Language", (int)I18NLanguage.English) == (int)I18NLanguage.Korean ||
+		   PlayerPrefs.GetInt("Language", (int)I18NLanguage.English) == (int)I18NLanguage.English)
 		{
 			SetFont();
 		}

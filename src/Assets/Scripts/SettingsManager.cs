@@ -49,7 +49,7 @@ public class SettingsManager : MonoBehaviour
             }
         }
 
-        LanguageType = (I18NLanguage)PlayerPrefs.GetInt("Language", 1);
+        LanguageType = (I18NLanguage)PlayerPrefs.GetInt("Language", (int)I18NLanguage.English);
     }
 
     public void GetSoundMusic()

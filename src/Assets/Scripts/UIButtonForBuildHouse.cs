@@ -17,7 +17,7 @@ public class UIButtonForBuildHouse : UIButton
 				
 				if(!Tutorial.Instance.isPlay || !Tutorial.Instance.isBuildLock)
 				{
-					if(GameManager.currentFloor < 5)
+					if(GameManager.currentFloor < GameManager.maxFloors)
 					{
 						IngameUIManager.Instance.OpenHouseMenu();
 						

@@ -31,9 +31,9 @@ public class UIItemScreen : ObjectBase {
 	
 	public void Set() {
 
-        switch (PlayerPrefs.GetInt("Language", 1))
+        switch ((I18NLanguage)PlayerPrefs.GetInt("Language", (int)I18NLanguage.English))
         {
-            case 1:
+            case I18NLanguage.English:
                 itemName.font = englishFont;
                 itemName.renderer.material = englishFont.material; //layer 맞추기
                 itemTarget.font = englishFont;
@@ -43,7 +43,7 @@ public class UIItemScreen : ObjectBase {
                 itemEffect2.font = englishFont;
                 itemEffect2.renderer.material = englishFont.material; //layer 맞추기
                 break;
-            case 2:
+            case I18NLanguage.Korean:
                 itemName.font = koreanFont;
                 itemName.renderer.material = koreanFont.material; //layer 맞추기
                 itemTarget.font = koreanFont;
@@ -54,7 +54,7 @@ public class UIItemScreen : ObjectBase {
                 itemEffect2.renderer.material = koreanFont.material; //layer 맞추기
                 break;
             default:
-                goto case 1;
+                goto case I18NLanguage.English;
         }
 		if(GameManager.unlockedStages[2]) {
 			itemImage.sprite	= itemSprites[2];

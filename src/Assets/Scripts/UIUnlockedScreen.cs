@@ -24,22 +24,22 @@ public class UIUnlockedScreen : ObjectBase {
 
 		AudioManager.Instance.PlaySFX(AudioManager.SFXType.StageUnlock, true);
 
-        switch (PlayerPrefs.GetInt("Language", 1))
+        switch ((I18NLanguage)PlayerPrefs.GetInt("Language", (int)I18NLanguage.English))
         {
-            case 1:
+            case I18NLanguage.English:
                 unlockedText.font = englishFont;
                 unlockedText.renderer.material = englishFont.material; //layer 맞추기
                 unlockedThemeText.font = englishFont;
                 unlockedThemeText.renderer.material = englishFont.material; //layer 맞추기
                 break;
-            case 2:
+            case I18NLanguage.Korean:
                 unlockedText.font = koreanFont;
                 unlockedText.renderer.material = koreanFont.material; //layer 맞추기
                 unlockedThemeText.font = koreanFont;
                 unlockedThemeText.renderer.material = koreanFont.material; //layer 맞추기
                 break;
             default:
-                goto case 1;
+                goto case I18NLanguage.English;
         }
 		if(stage == 2) {
 			unlockedText.text = unlockedText2.text;

@@ -239,7 +239,7 @@ public class HouseManager : ObjectBase
 			break;
 		}
 
-		if(floor < 5)
+		if(floor < GameManager.maxFloors)
 		{
 			GameManager.Instance.SaveData();
 		}

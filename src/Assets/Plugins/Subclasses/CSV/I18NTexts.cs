@@ -4,7 +4,7 @@ public class I18NTexts {
 
 	public static string Get(string id) 
 	{
-		I18NLanguage language = (I18NLanguage)PlayerPrefs.GetInt("Language" , 1);
+		I18NLanguage language = (I18NLanguage)PlayerPrefs.GetInt("Language" , (int)I18NLanguage.English);
 
 		if (string.IsNullOrEmpty(id)) 
 		{

@@ -360,13 +360,13 @@ public class IngameUIManager : MonoBehaviour {
 			}
 		}
 
-		if(PlayerPrefs.GetInt("Language", 1) == 1){
+		if(PlayerPrefs.GetInt("Language", (int)I18NLanguage.English) == (int)I18NLanguage.English){
 			for(int i = 0; i < LanguageSetter.Instance.tipTexts.Length; i++){
 				LanguageSetter.Instance.tipTexts[i].font = FontHelper.Get(true);
 				LanguageSetter.Instance.tipTexts[i].fontSize = 30;
 				LanguageSetter.Instance.tipTexts[i].renderer.material = LanguageSetter.Instance.rondaSeven.material;
 			}
-		}else if(PlayerPrefs.GetInt("Language", 1) == 2){
+		}else if(PlayerPrefs.GetInt("Language", (int)I18NLanguage.English) == (int)I18NLanguage.Korean){
 			for(int i = 0; i < LanguageSetter.Instance.tipTexts.Length; i++){
 				LanguageSetter.Instance.tipTexts[i].font = FontHelper.Get(false);
 				LanguageSetter.Instance.tipTexts[i].fontSize = 40;
@@ -930,7 +930,7 @@ public class IngameUIManager : MonoBehaviour {
 	}
 
 	public void SetPanel(){
-		if(GameManager.currentFloor == 5){
+		if(GameManager.currentFloor == GameManager.maxFloors){
 			stagePanel.gameObject.SetActive(false);
 		}else{
 			stagePanel.gameObject.SetActive(true);
